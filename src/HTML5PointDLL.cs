@@ -6,14 +6,11 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using AxSHDocVw;
-using SHDocVw;
 using Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Office.Core;
 
 using System.Drawing.Printing;
 
-using DevComponents.DotNetBar;
 
 namespace HTML5PointDLL
 {

@@ -416,7 +416,7 @@ namespace HTML5PointDLL
                                                         if (fnNewLineOrNot(text))
                                                         {
                                                             objTextInfo.dblBulletPos = objPres.Slides.FindBySlideID(iSlideId).Shapes[k].TextFrame.TextRange.Paragraphs(m, 1).Lines(n, 1).BoundLeft - objPres.Slides.FindBySlideID(iSlideId).Shapes[k].TextFrame.MarginLeft;
-                                                            objTextInfo.strBullet = fnBullet(objPres, iSlideId, i, m);
+                                                            objTextInfo.strBullet = fnBullet(objPres, iSlideId, k, m);
                                                         }
                                                         else
                                                         {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
-using DevComponents.DotNetBar;
 
 namespace HTML5PointDLL
 {
@@ -10,7 +9,7 @@ namespace HTML5PointDLL
     {
         public void DllFun()
         {
-
+            new HTML5PointDllClass().ShowDialog();
         }
     }
 

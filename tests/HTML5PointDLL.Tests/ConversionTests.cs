@@ -1,0 +1,91 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+using static HTML5PointDLL.Tests.Fixture;
+
+namespace HTML5PointDLL.Tests
+{
+    public class ConversionTests
+    {
+        // Also the page the player's tests (tests/player.test.js) play.
+        [Fact]
+        public void fnwrite_PublishesSlidesTextLinksPicturesBackgroundsAndAnimations()
+        {
+            string strFolder = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "player");
+            Directory.CreateDirectory(strFolder);
+            string strHtml = fnConvert(strFolder,
+                "<slide layout=\"1\" master=\"Office Theme\" design=\"1\" background=\"#DEEAF6\" transition=\"fade\">" +
+                fnText("Title 1", 60, 160, "<p><line font=\"Arial\" size=\"44\" color=\"#1F3864\">Welcome</line></p>") + "</slide>" +
+                fnSlide(fnText("Text 1", 40, 120, "<p><line size=\"24\" link=\"https://example.org/\">Visit</line></p>") +
+                    "<shape name=\"Box 2\" type=\"picture\" left=\"400\" top=\"100\" width=\"200\" height=\"100\" fill=\"#70AD47\"/>" +
+                    "<effect shape=\"2\" trigger=\"onPageClick\" effect=\"fade\" duration=\"0.5\"/>") +
+                fnSlide(fnText("Text 1", 40, 120, "<p><line size=\"24\">Last</line></p>")));
+
+            Assert.Contains("id=\"sl3\"", strHtml);
+            Assert.Matches("<pre style=\"left:7\\.2\\d*px;top:3\\.[56]\\d*px;font-size:44px;color:#1F3864;font-family:Arial;\">Welcome</pre>", strHtml);
+            Assert.Contains("<a href=\"https://example.org/\"", strHtml);
+            foreach (Match m in Regex.Matches(strHtml, "img id=\"\\d+\" src=\"([^\"]+)\""))
+                Assert.True(File.Exists(Path.Combine(strFolder, m.Groups[1].Value)), m.Groups[1].Value);
+            // slides 2 and 3 share design, master, layout and colour: one background file
+            Assert.Equal(new[] { "Deck/b1.jpg", "Deck/b2.jpg", "Deck/b2.jpg" },
+                Regex.Matches(strHtml, "src=\"(Deck/b\\d\\.jpg)\"").Cast<Match>().Select(m => m.Groups[1].Value));
+            Assert.True(File.Exists(Path.Combine(strFolder, "Deck/b2.jpg")) && !File.Exists(Path.Combine(strFolder, "Deck/b3.jpg")));
+            Assert.Matches("id=\"sl1\"[^>]*anim=\"t\"|anim=\"t\"[^>]*id=\"sl1\"", strHtml);
+            Assert.Contains("anim=\"1,5,0,fadein\"", strHtml);
+            Assert.Contains("/ 3", strHtml);
+        }
+    
+        [Fact]
+        public void fnwrite_TurnsRotatedShapesKeepsWordArtAsPictureAndDelaysAfterPrevious()
+        {
+            string strFolder = fnNewFolder();
+            string strHtml = fnConvert(strFolder, fnSlide(
+                "<shape name=\"Turned\" type=\"autoshape\" left=\"100\" top=\"100\" width=\"100\" height=\"50\" rotation=\"90\" fill=\"#FF0000\"/>" +
+                fnText("Art", 300, 300, "<p><line>Fancy</line></p>", "wordart=\"true\"") +
+                fnText("Plain", 300, 400, "<p><line>Simple</line></p>") +
+                "<effect shape=\"1\" trigger=\"onPageClick\" effect=\"fade\" duration=\"0.5\"/>" +
+                "<effect shape=\"3\" trigger=\"afterPrevious\" effect=\"fade\" duration=\"1\"/>"));
+
+            // a 100x50 shape at 100,100 turned 90 degrees covers 125,75 to 175,175; the fix gives that corner plus one
+            Assert.Contains("iefix(1000,90,76,126);", strHtml);
+            Assert.DoesNotContain("Fancy", strHtml);
+            Assert.Matches(">Simple</pre>", strHtml);
+            Assert.Contains("anim=\"1,10,500,fadein\"", strHtml);
+        }
+
+        [Fact]
+        public void fnwrite_TakesEachParagraphsBulletFromItsOwnShape()
+        {
+            string strHtml = fnConvert(fnNewFolder(), fnSlide(
+                fnText("Title", 40, 20, "<p><line>Plain title</line></p>") +
+                fnText("Numbers", 40, 120, "<p bullet=\"numbered\" number=\"2\"><line>Second</line></p><p bullet=\"numbered\"><line>Third</line></p>") +
+                fnText("Squares", 400, 120, "<p bullet=\"unnumbered\" char=\"167\"><line>Square</line></p>")));
+
+            Assert.Matches(">2\\. Second", strHtml);
+            Assert.Matches(">3\\. Third", strHtml);
+            Assert.Matches(">\u25aa Square", strHtml);
+        }
+
+        [Fact]
+        public void fnwrite_ConvertsLinkedVideoAndSoundAndPublishesAMissingMovieAsAPicture()
+        {
+            string strFolder = fnNewFolder();
+            string strDemo = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "../../../../../examples/Demo/");
+            File.Copy(strDemo + "clip.mp4", Path.Combine(strFolder, "clip.mp4"));
+            File.Copy(strDemo + "sound.wav", Path.Combine(strFolder, "sound.wav"));
+            string strHtml = fnConvert(strFolder, fnSlide(
+                "<shape type=\"media\" media=\"movie\" source=\"clip.mp4\" left=\"80\" top=\"140\" width=\"320\" height=\"240\"/>" +
+                "<shape type=\"media\" media=\"sound\" source=\"sound.wav\" left=\"480\" top=\"200\" width=\"48\" height=\"48\"/>" +
+                "<shape type=\"media\" media=\"movie\" source=\"gone.mp4\" left=\"80\" top=\"400\" width=\"64\" height=\"48\"/>"));
+
+            foreach (string strFile in new[] { "v1x1.ogg", "v1x1.mp4", "v1x1.swf", "a1a2.mp3", "a1a2.ogg" })
+                Assert.True(new FileInfo(Path.Combine(strFolder, "Deck", strFile)).Length > 0, strFile);
+            Assert.False(File.Exists(Path.Combine(strFolder, "Deck", "a1a2.wav")));
+            Assert.Matches("<video[^>]*>\\s*<source type=\"video/ogg\" src=\"Deck/v1x1.ogg\" />\\s*<source type=\"video/mp4\" src=\"Deck/v1x1.mp4\" />", strHtml);
+            Assert.Contains("<object id=\"a1a2\" data=\"Deck/a1a2.mp3\"", strHtml);
+            Assert.Equal(1, Regex.Matches(strHtml, "<video").Count);
+            Assert.True(File.Exists(Path.Combine(strFolder, "Deck", "s2.png")));
+        }
+    }
+}
