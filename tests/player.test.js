@@ -38,7 +38,7 @@ test("next() shows a fade-in shape on its click before it changes slide", async 
     assert.equal(shape.style.display, "none");
     p.w.next();
     await new Promise(r => setTimeout(r, 50));
-    assert.ok(p.shown("sl2") && shape.style.display != "none");
+    assert.ok(p.shown("sl2") && shape.style.display != "none" && shape.style.zIndex != "-1");
     p.w.next();
     assert.ok(p.shown("sl3") && !p.shown("sl2"));
     p.w.next();

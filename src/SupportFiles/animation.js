@@ -33,7 +33,8 @@ function fnAnimRun(slide, order) {
 }
 
 function fnAnimPlay(div, a) {
-    if (a.animation == "fadein") $(div).fadeIn(a.timing);
+    // the publisher puts shapes that come in under the slide (z-index -1) while they wait
+    if (a.animation == "fadein") $(div).css("z-index", "").fadeIn(a.timing);
     else if (a.animation == "fadeout") $(div).fadeOut(a.timing);
     else if (a.animation == "empahsis") $(div).fadeTo(a.timing / 2, 0.4).fadeTo(a.timing / 2, 1);
     else if (a.animation == "audio") audio(div, 1);

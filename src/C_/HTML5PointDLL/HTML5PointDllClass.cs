@@ -49,7 +49,12 @@ namespace HTML5PointDLL
             previewWriter objPreviewWriter = new previewWriter();
             objPreviewWriter.writer(Path.GetDirectoryName(dlgOpen.FileName), Path.GetFileNameWithoutExtension(dlgOpen.FileName));
             objPreviewWriter.fnPreview(iFlag);
-            Process.Start(Path.Combine(Path.GetTempPath(), "HTML5Point", new string[] { "", "iphone", "ipad", "android" }[iFlag] + ".html"));
+            string strDevicePage = Path.Combine(Path.GetTempPath(), "HTML5Point", new string[] { "", "iphone", "ipad", "android" }[iFlag] + ".html");
+            // Mono's Process.Start runs programs only: there the desktop's opener takes the page to the browser
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + strDevicePage + "\"");
+            else
+                Process.Start(strDevicePage);
         }
     }
 }
