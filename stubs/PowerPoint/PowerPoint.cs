@@ -38,13 +38,11 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public class Presentations
     {
-        internal readonly List<Presentation> listOpen = new List<Presentation>();
         internal Presentation objActive;
 
         public Presentation Open(string FileName, MsoTriState ReadOnly, MsoTriState Untitled, MsoTriState WithWindow)
         {
             Presentation objPres = new Presentation(FileName, Untitled == MsoTriState.msoTrue);
-            listOpen.Add(objPres);
             if (WithWindow == MsoTriState.msoTrue)
                 objActive = objPres;
             return objPres;
@@ -99,7 +97,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         public void Close()
         {
             Presentations objPresentations = new Application().Presentations;
-            objPresentations.listOpen.Remove((Presentation)this);
             if (objPresentations.objActive == this)
                 objPresentations.objActive = null;
         }
@@ -449,7 +446,14 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         float fltLineHeight(XElement xLine) { return X.F(xLine, "size", 18) * 1.2f; }
         public float BoundLeft { get { return X.F(xShape, "left") + 7.2f; } }
-        public float BoundTop { get { return X.F(xShape, "top") + 3.6f + xShape.Elements("p").Elements("line").TakeWhile(l => l != xFirst).Sum(l => fltLineHeight(l)); } }
+        public float BoundTop
+        {
+            get
+            {
+                XElement xLine = xFirst;
+                return X.F(xShape, "top") + 3.6f + xShape.Elements("p").Elements("line").TakeWhile(l => l != xLine).Sum(l => fltLineHeight(l));
+            }
+        }
         public float BoundHeight { get { return listLines.Sum(l => fltLineHeight(l)); } }
         public float BoundWidth { get { return Math.Min(listLines.Max(l => l.Value.Length * X.F(l, "size", 18) / 2), X.F(xShape, "width") - 14.4f); } }
 
@@ -545,9 +549,9 @@ namespace Microsoft.Office.Interop.PowerPoint
             float fltW = (float)(Math.Abs(w * Math.Cos(dblAngle)) + Math.Abs(h * Math.Sin(dblAngle)));
             float fltH = (float)(Math.Abs(w * Math.Sin(dblAngle)) + Math.Abs(h * Math.Cos(dblAngle)));
             RectangleF r = new RectangleF((float)(F(x, "left") + w / 2 - fltW / 2), (float)(F(x, "top") + h / 2 - fltH / 2), fltW, fltH);
-            ShadowFormat objShadow = new ShadowFormat(S(x, "shadow", "0 0 0 100"));
             if (!bShadow || S(x, "shadow") == "")
                 return r;
+            ShadowFormat objShadow = new Shape(x).Shadow;
             RectangleF rShadow = r;
             rShadow.Inflate(fltW * (objShadow.Size / 100 - 1) / 2 + objShadow.Blur, fltH * (objShadow.Size / 100 - 1) / 2 + objShadow.Blur);
             rShadow.Offset(objShadow.OffsetX, objShadow.OffsetY);
