@@ -295,8 +295,11 @@ namespace Microsoft.Office.Interop.PowerPoint
         readonly List<XElement> listShapes;
         internal ShapeRange(List<XElement> list) { listShapes = list; }
 
+        // PowerPoint groups no placeholders.
         public Shape Group()
         {
+            if (listShapes.Any(s => X.S(s, "type") == "placeholder"))
+                throw new System.Runtime.InteropServices.COMException("Group: placeholders cannot be grouped.");
             XElement xGroup = new XElement("shape", new XAttribute("name", "Group " + ++Shapes.iNameCount), new XAttribute("type", "group"),
                 listShapes.Select(s => new XElement(s)));
             X.fnSetBox(xGroup, X.fnBox(xGroup, false));
@@ -317,14 +320,24 @@ namespace Microsoft.Office.Interop.PowerPoint
         public float Height { get { return X.F(x, "height"); } }
         public float Rotation { get { return X.F(x, "rotation"); } set { x.SetAttributeValue("rotation", X.N(value)); } }
         public MsoShapeType Type { get { return X.E<MsoShapeType>("mso", X.S(x, "type", "autoshape")); } }
-        public MsoAutoShapeType AutoShapeType { get { return Type == MsoShapeType.msoAutoShape ? X.E<MsoAutoShapeType>("msoShape", X.S(x, "autoshape", "rectangle")) : MsoAutoShapeType.msoShapeMixed; } }
+        // A placeholder keeps its geometry too: "Change Shape" can make it a callout.
+        public MsoAutoShapeType AutoShapeType { get { return "autoshape placeholder".Contains(X.S(x, "type", "autoshape")) ? X.E<MsoAutoShapeType>("msoShape", X.S(x, "autoshape", "rectangle")) : MsoAutoShapeType.msoShapeMixed; } }
         public MsoTriState HasTextFrame { get { return "placeholder textbox autoshape".Contains(X.S(x, "type", "autoshape")) ? MsoTriState.msoTrue : MsoTriState.msoFalse; } }
         public TextFrame TextFrame { get { return new TextFrame(x); } }
         public TextFrame2 TextFrame2 { get { return new TextFrame2(X.S(x, "wordart") == "true"); } }
         public ShadowFormat Shadow { get { return new ShadowFormat(X.S(x, "shadow", "0 0 0 100")); } }
         public MsoTriState Visible { get { return X.S(x, "visible", "true") == "true" ? MsoTriState.msoTrue : MsoTriState.msoFalse; } }
         public PpMediaType MediaType { get { return X.E<PpMediaType>("ppMediaType", X.S(x, "media", "other")); } }
-        public LinkFormat LinkFormat { get { return new LinkFormat { SourceFullName = X.S(x, "source") }; } }
+        // An embedded movie has no link data: PowerPoint refuses LinkFormat on it.
+        public LinkFormat LinkFormat
+        {
+            get
+            {
+                if (X.S(x, "source") == "")
+                    throw new System.Runtime.InteropServices.COMException("LinkFormat: this shape is not linked.");
+                return new LinkFormat { SourceFullName = X.S(x, "source") };
+            }
+        }
         public SoundFormat SoundFormat { get { return new SoundFormat { strSource = X.S(x, "source") }; } }
         public PlaceholderFormat PlaceholderFormat { get { return new PlaceholderFormat { ContainedType = X.E<MsoShapeType>("mso", X.S(x, "contains", "autoshape")) }; } }
         public FillFormat Fill { get { return new FillFormat(x, "fill"); } }
