@@ -37,21 +37,31 @@ namespace HTML5PointDLL.Tests
         }
     
         [Fact]
-        public void fnwrite_TurnsRotatedShapesKeepsWordArtAsPictureAndDelaysAfterPrevious()
+        public void fnwrite_TurnsRotatedShapesPlacesCalloutsKeepsWordArtAsPictureAndChainsAnimationDelays()
         {
             string strFolder = fnNewFolder();
             string strHtml = fnConvert(strFolder, fnSlide(
                 "<shape name=\"Turned\" type=\"autoshape\" left=\"100\" top=\"100\" width=\"100\" height=\"50\" rotation=\"90\" fill=\"#FF0000\"/>" +
                 fnText("Art", 300, 300, "<p><line>Fancy</line></p>", "wordart=\"true\"") +
                 fnText("Plain", 300, 400, "<p><line>Simple</line></p>") +
-                "<effect shape=\"1\" trigger=\"onPageClick\" effect=\"fade\" duration=\"0.5\"/>" +
-                "<effect shape=\"3\" trigger=\"afterPrevious\" effect=\"fade\" duration=\"1\"/>"));
+                "<shape name=\"Box\" type=\"picture\" left=\"500\" top=\"50\" width=\"50\" height=\"50\" fill=\"#00FF00\"/>" +
+                // PowerPoint groups no placeholders: the callout fix takes its box another way
+                "<shape name=\"Said\" type=\"placeholder\" autoshape=\"rectangularCallout\" left=\"400\" top=\"200\" width=\"120\" height=\"60\" fill=\"#FFC000\"/>" +
+                "<effect shape=\"1\" trigger=\"withPrevious\" effect=\"fade\" duration=\"0.5\"/>" +
+                "<effect shape=\"2\" trigger=\"withPrevious\" effect=\"fade\" duration=\"2\"/>" +
+                "<effect shape=\"4\" trigger=\"withPrevious\" effect=\"fade\" duration=\"0.5\"/>" +
+                "<effect shape=\"3\" trigger=\"afterPrevious\" effect=\"fade\" duration=\"1\" delay=\"0.25\"/>" +
+                "<effect shape=\"5\" trigger=\"afterPrevious\" effect=\"fade\" duration=\"0.5\" delay=\"0.5\"/>"));
 
             // a 100x50 shape at 100,100 turned 90 degrees covers 125,75 to 175,175; the fix gives that corner plus one
             Assert.Contains("iefix(1000,90,76,126);", strHtml);
             Assert.DoesNotContain("Fancy", strHtml);
             Assert.Matches(">Simple</pre>", strHtml);
-            Assert.Contains("anim=\"1,10,500,fadein\"", strHtml);
+            Assert.Contains("left:401px; top:201px;height:60px;width:120px;", strHtml);
+            // after the longest of the opening group (2 s), then after that one (1 s), each with its own delay once
+            Assert.Contains("anim=\"0,20,0,fadein\"", strHtml);
+            Assert.Contains("anim=\"0,10,2250,fadein\"", strHtml);
+            Assert.Contains("anim=\"0,5,3750,fadein\"", strHtml);
         }
 
         [Fact]
@@ -68,16 +78,17 @@ namespace HTML5PointDLL.Tests
         }
 
         [Fact]
-        public void fnwrite_ConvertsLinkedVideoAndSoundAndPublishesAMissingMovieAsAPicture()
+        public void fnwrite_ConvertsLinkedVideoAndSoundAndPublishesAMissingOrEmbeddedMovieAsAPicture()
         {
             string strFolder = fnNewFolder();
             string strDemo = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "../../../../../examples/Demo/");
             File.Copy(strDemo + "clip.mp4", Path.Combine(strFolder, "clip.mp4"));
             File.Copy(strDemo + "sound.wav", Path.Combine(strFolder, "sound.wav"));
             string strHtml = fnConvert(strFolder, fnSlide(
-                "<shape type=\"media\" media=\"movie\" source=\"clip.mp4\" left=\"80\" top=\"140\" width=\"320\" height=\"240\"/>" +
+                "<shape type=\"media\" media=\"movie\" source=\"clip.mp4\" left=\"80\" top=\"140\" width=\"321.5\" height=\"241.25\"/>" +
                 "<shape type=\"media\" media=\"sound\" source=\"sound.wav\" left=\"480\" top=\"200\" width=\"48\" height=\"48\"/>" +
-                "<shape type=\"media\" media=\"movie\" source=\"gone.mp4\" left=\"80\" top=\"400\" width=\"64\" height=\"48\"/>"));
+                "<shape type=\"media\" media=\"movie\" source=\"gone.mp4\" left=\"80\" top=\"400\" width=\"64\" height=\"48\"/>" +
+                "<shape type=\"media\" media=\"movie\" left=\"480\" top=\"400\" width=\"64\" height=\"48\"/>"));
 
             foreach (string strFile in new[] { "v1x1.ogg", "v1x1.mp4", "v1x1.swf", "a1a2.mp3", "a1a2.ogg" })
                 Assert.True(new FileInfo(Path.Combine(strFolder, "Deck", strFile)).Length > 0, strFile);
@@ -85,7 +96,7 @@ namespace HTML5PointDLL.Tests
             Assert.Matches("<video[^>]*>\\s*<source type=\"video/ogg\" src=\"Deck/v1x1.ogg\" />\\s*<source type=\"video/mp4\" src=\"Deck/v1x1.mp4\" />", strHtml);
             Assert.Contains("<object id=\"a1a2\" data=\"Deck/a1a2.mp3\"", strHtml);
             Assert.Equal(1, Regex.Matches(strHtml, "<video").Count);
-            Assert.True(File.Exists(Path.Combine(strFolder, "Deck", "s2.png")));
+            Assert.True(File.Exists(Path.Combine(strFolder, "Deck", "s2.png")) && File.Exists(Path.Combine(strFolder, "Deck", "s3.png")));
         }
     }
 }

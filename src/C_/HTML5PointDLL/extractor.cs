@@ -455,7 +455,9 @@ namespace HTML5PointDLL
 
                         if (objPres.Slides.FindBySlideID(iSlideId).Shapes[k].MediaType == PpMediaType.ppMediaTypeMovie)
                         {
-                            if (File.Exists((objPres.Slides.FindBySlideID(iSlideId).Shapes[k].LinkFormat.SourceFullName)))
+                            string strMovieSource = ""; // an embedded movie has no link data: it is published as a picture
+                            try { strMovieSource = objPres.Slides.FindBySlideID(iSlideId).Shapes[k].LinkFormat.SourceFullName; } catch { }
+                            if (File.Exists(strMovieSource))
                             {
 
                                 //Video Conversion
@@ -950,14 +952,14 @@ namespace HTML5PointDLL
                     __TriggerTypes.Add(1);
                     if (Sequences.Count != 0)
                     {
-                        q = ind - 1;
+                        q = ind - 2;
                         if (__TriggerTypes[q] == 1 | __TriggerTypes[q] == 0)
                         {
-                            lastdelaymax = (int)Math.Round(Sequences[Sequences.Count - 1].delay + Sequences[Sequences.Count - 1].timming * 100 + (objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Timing.TriggerDelayTime * 1000));
+                            lastdelaymax = Sequences[Sequences.Count - 1].delay + Sequences[Sequences.Count - 1].timming * 100;
                         }
 
 
-                        while (__TriggerTypes[q] == 2)
+                        while (q >= 0 && __TriggerTypes[q] == 2)
                         {
                             if (lastdelaymax < Sequences[q].delay + Sequences[q].timming * 100)
                             {
@@ -1169,7 +1171,25 @@ namespace HTML5PointDLL
                 objRange[0] = objPres.Slides[objPres.Slides.Count].Shapes[1].Name;
                 objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Name;
 
-                objPres.Slides[objPres.Slides.Count].Shapes.Range(objRange).Group();
+                try
+                {
+                    objPres.Slides[objPres.Slides.Count].Shapes.Range(objRange).Group();
+                }
+                catch
+                {
+                    objPres.Slides[objPres.Slides.Count].Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle,
+                        objPres.Slides[objPres.Slides.Count].Shapes[1].Left, objPres.Slides[objPres.Slides.Count].Shapes[1].Top,
+                        objPres.Slides[objPres.Slides.Count].Shapes[1].Width, objPres.Slides[objPres.Slides.Count].Shapes[1].Height);
+                    objPres.Slides[objPres.Slides.Count].Shapes[3].Rotation = objPres.Slides[objPres.Slides.Count].Shapes[1].Rotation;
+                    objPres.Slides[objPres.Slides.Count].Shapes[1].Delete();
+                    objPres.Slides[objPres.Slides.Count].Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, fltPaste1Left, fltPaste1Top, 50, 50);
+                    objPres.Slides[objPres.Slides.Count].Shapes[1].Delete();
+
+                    objRange[0] = objPres.Slides[objPres.Slides.Count].Shapes[1].Name;
+                    objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Name;
+
+                    objPres.Slides[objPres.Slides.Count].Shapes.Range(objRange).Group();
+                }
 
 
                 objPres.Slides[objPres.Slides.Count].Shapes[1].Copy();

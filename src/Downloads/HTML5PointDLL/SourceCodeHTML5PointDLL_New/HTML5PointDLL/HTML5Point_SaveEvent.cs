@@ -20,19 +20,19 @@ namespace HTML5PointDLL
             prcs1.StartInfo.CreateNoWindow = true;
             prcs1.StartInfo.RedirectStandardOutput = false;
             string outNameExt = outputname + ".swf";
-            string strcmd = "-i \"" + inputname + "\" -y -s " + width + "*" + height + " \"" + outNameExt + "\"";
+            string strcmd = "-i \"" + inputname + "\" -y -s " + (int)width / 2 * 2 + "x" + (int)height / 2 * 2 + " \"" + outNameExt + "\"";
             prcs1.StartInfo.Arguments = strcmd;
             prcs1.Start();
             prcs1.WaitForExit();
 
             outNameExt = outputname + ".ogg";
-            strcmd = "-i \"" + inputname + "\" -y -s " + width + "*" + height + " \"" + outNameExt + "\"";
+            strcmd = "-i \"" + inputname + "\" -y -s " + (int)width / 2 * 2 + "x" + (int)height / 2 * 2 + " \"" + outNameExt + "\"";
             prcs1.StartInfo.Arguments = strcmd;
             prcs1.Start();
             prcs1.WaitForExit();
 
             outNameExt = outputname + ".mp4";
-            strcmd = "-i \"" + inputname + "\" -y -s " + width + "*" + height + " \"" + outNameExt + "\"";
+            strcmd = "-i \"" + inputname + "\" -y -s " + (int)width / 2 * 2 + "x" + (int)height / 2 * 2 + " \"" + outNameExt + "\"";
             prcs1.StartInfo.Arguments = strcmd;
             prcs1.Start();
             prcs1.WaitForExit();
