@@ -47,11 +47,15 @@ namespace HTML5PointDLL.Tests
                 "<shape name=\"Box\" type=\"picture\" left=\"500\" top=\"50\" width=\"50\" height=\"50\" fill=\"#00FF00\"/>" +
                 // PowerPoint groups no placeholders: the callout fix takes its box another way
                 "<shape name=\"Said\" type=\"placeholder\" autoshape=\"rectangularCallout\" left=\"400\" top=\"200\" width=\"120\" height=\"60\" fill=\"#FFC000\"/>" +
+                string.Concat(Enumerable.Range(6, 3).Select(n => "<shape type=\"picture\" left=\"" + n * 60 + "\" top=\"450\" width=\"50\" height=\"50\" fill=\"#0000FF\"/>")) +
                 "<effect shape=\"1\" trigger=\"withPrevious\" effect=\"fade\" duration=\"0.5\"/>" +
                 "<effect shape=\"2\" trigger=\"withPrevious\" effect=\"fade\" duration=\"2\"/>" +
                 "<effect shape=\"4\" trigger=\"withPrevious\" effect=\"fade\" duration=\"0.5\"/>" +
                 "<effect shape=\"3\" trigger=\"afterPrevious\" effect=\"fade\" duration=\"1\" delay=\"0.25\"/>" +
-                "<effect shape=\"5\" trigger=\"afterPrevious\" effect=\"fade\" duration=\"0.5\" delay=\"0.5\"/>"));
+                "<effect shape=\"5\" trigger=\"afterPrevious\" effect=\"fade\" duration=\"0.5\" delay=\"0.5\"/>" +
+                "<effect shape=\"6\" trigger=\"onPageClick\" effect=\"fade\" duration=\"3\"/>" +
+                "<effect shape=\"7\" trigger=\"withPrevious\" effect=\"fade\" duration=\"0.5\"/>" +
+                "<effect shape=\"8\" trigger=\"afterPrevious\" effect=\"fade\" duration=\"0.5\"/>"));
 
             // a 100x50 shape at 100,100 turned 90 degrees covers 125,75 to 175,175; the fix gives that corner plus one
             Assert.Contains("iefix(1000,90,76,126);", strHtml);
@@ -62,6 +66,8 @@ namespace HTML5PointDLL.Tests
             Assert.Contains("anim=\"0,20,0,fadein\"", strHtml);
             Assert.Contains("anim=\"0,10,2250,fadein\"", strHtml);
             Assert.Contains("anim=\"0,5,3750,fadein\"", strHtml);
+            // a click starts anew: after its own group, which the clicked effect (3 s) leads
+            Assert.Contains("anim=\"1,5,3000,fadein\"", strHtml);
         }
 
         [Fact]

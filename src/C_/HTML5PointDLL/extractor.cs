@@ -953,13 +953,14 @@ namespace HTML5PointDLL
                     if (Sequences.Count != 0)
                     {
                         q = ind - 2;
+                        lastdelaymax = 0;
                         if (__TriggerTypes[q] == 1 | __TriggerTypes[q] == 0)
                         {
                             lastdelaymax = Sequences[Sequences.Count - 1].delay + Sequences[Sequences.Count - 1].timming * 100;
                         }
 
 
-                        while (q >= 0 && __TriggerTypes[q] == 2)
+                        while (q >= 0 && (__TriggerTypes[q] == 2 || __TriggerTypes[q + 1] == 2)) // the with-previous group and the effect it starts with
                         {
                             if (lastdelaymax < Sequences[q].delay + Sequences[q].timming * 100)
                             {
