@@ -56,16 +56,10 @@ namespace HTML5PointDLL
 
             headclass h = new headclass();
             bodyclass bo = new bodyclass();
-            int ip = ex.PPExtractorFun(theForm, installpath, strPresentation, strPresNameFrmTextBox);
+            int iResult = ex.PPExtractorFun(theForm, installpath, strPresentation, strPresNameFrmTextBox);
 
-            if (ip == 0 || ip == 2)
-            {
-                if (ip == 0)
-                    return 0;
-                else if (ip == 2)
-                    return 2;
-
-            }
+            if (iResult == 0 || iResult == 2)
+                return iResult;
 
             int imgid;//this is the images that is all in the identificacion
             int imgidint = 101;
@@ -74,7 +68,7 @@ namespace HTML5PointDLL
             int pic = 0;
             int vidcount = 0;
             int switchfull = 0;
-            int test = 0;
+            int iShapeContent = 0;
             int preloder = 1;
             string a;
             imgclass pr = new imgclass();
@@ -255,17 +249,17 @@ namespace HTML5PointDLL
             bo.resizerclass.Add(inextd);
 
             divresizerclass resizerclass = new divresizerclass();
-            for (int abc = 0; abc < ex.objclassslide.Count; abc++)
+            for (int iSlide = 0; iSlide < ex.objclassslide.Count; iSlide++)
             {
                 //writing slides
                 divclass slide = new divclass();
                 dinnerclass tDiv0 = new dinnerclass();
-                tDiv0.divstyle = "left:" + 0 + "px;top:" + 0 + "px;height:" + ex.slideheight + "px;width:" + ex.slidewidth + "px;";
+                tDiv0.divstyle = "left:0px;top:0px;height:" + ex.slideheight + "px;width:" + ex.slidewidth + "px;";
                 imgclass s0 = new imgclass();
                 s0.imgsrc = ex.strBackgroundPathName[pic]; pic++;
-                s0.imgstyle = "display:block;left:" + 0 + "px;top:" + 0 + "px;height:" + ex.slideheight + "px;width:" + ex.slidewidth + "px;";
+                s0.imgstyle = "display:block;left:0px;top:0px;height:" + ex.slideheight + "px;width:" + ex.slidewidth + "px;";
                 s0.imgalt = "";
-                if (abc == 0)
+                if (iSlide == 0)
                 {
                     s0.onload = "load1()";
                     preloder += 1;
@@ -276,84 +270,84 @@ namespace HTML5PointDLL
                 slide.dinner.Add(tDiv0);//Adding Background image
 
 
-                for (int efg = 0; efg < ex.objclassslide[abc].listShapeInfo.Count; efg++)//img
+                for (int iShape = 0; iShape < ex.objclassslide[iSlide].listShapeInfo.Count; iShape++)//img
                 {
                     dinnerclass sDiv = new dinnerclass();
 
 
-                    if (ex.objclassslide[abc].listShapeInfo[efg].strShapePathName != null)//if the shape is an image
+                    if (ex.objclassslide[iSlide].listShapeInfo[iShape].strShapePathName != null)//if the shape is an image
                     {
                         imgclass s1 = new imgclass();//the image is declared
                         imgid = imgidint++;
                         s1.imgid = imgid.ToString();
-                        s1.imgsrc = ex.objclassslide[abc].listShapeInfo[efg].strShapePathName;
+                        s1.imgsrc = ex.objclassslide[iSlide].listShapeInfo[iShape].strShapePathName;
 
-                        s1.imgstyle = "display:block;left:" + 0 + "px;top:" + 0 + "px;height:" + ex.objclassslide[abc].listShapeInfo[efg].dblHeight + "px;width:" + ex.objclassslide[abc].listShapeInfo[efg].dblWidth + "px;"; //the inner-CSS style syof the image
-                        if (abc == 0)
+                        s1.imgstyle = "display:block;left:0px;top:0px;height:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblHeight + "px;width:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblWidth + "px;"; //the inner-CSS style syof the image
+                        if (iSlide == 0)
                         {
                             s1.onload = "load1()";
                             preloder += 1;
                         }
                         s1.imgalt = "";
                         sDiv.img.Add(s1);
-                        test++;
+                        iShapeContent++;
                     }
 
-                    if (ex.objclassslide[abc].listShapeInfo[efg].videolocation.Count > 0)//if the shape is a video
+                    if (ex.objclassslide[iSlide].listShapeInfo[iShape].videolocation.Count > 0)//if the shape is a video
                     {
                         videoclass v1 = new videoclass();
-                        v1.vid = "v" + abc + "x" + efg;
-                        v1.vstyle = "position: absolute;display:block;left:" + 0 + "px;top:" + 0 + "px;height:" + ex.objclassslide[abc].listShapeInfo[efg].dblHeight + "px;width:" + ex.objclassslide[abc].listShapeInfo[efg].dblWidth + "px;";
+                        v1.vid = "v" + iSlide + "x" + iShape;
+                        v1.vstyle = "position: absolute;display:block;left:0px;top:0px;height:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblHeight + "px;width:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblWidth + "px;";
                         sDiv.mouseout = "AListener()";
                         sDiv.mouseover = "RListener()";
                         sDiv.onclick = "video(ider('" + dividint + "'),-1)";
                         sourceclass s2 = new sourceclass();
-                        s2.src = ex.objclassslide[abc].listShapeInfo[efg].videolocation[0]; s2.type = "video/ogg";
+                        s2.src = ex.objclassslide[iSlide].listShapeInfo[iShape].videolocation[0]; s2.type = "video/ogg";
                         v1.source.Add(s2); vidcount++;
 
                         sourceclass s3 = new sourceclass();
-                        s3.src = ex.objclassslide[abc].listShapeInfo[efg].videolocation[1]; s3.type = "video/mp4";
+                        s3.src = ex.objclassslide[iSlide].listShapeInfo[iShape].videolocation[1]; s3.type = "video/mp4";
                         v1.source.Add(s3); vidcount++;
 
-                        embedclass e1 = new embedclass(); e1.src = ex.objclassslide[abc].listShapeInfo[efg].videolocation[2]; e1.type = "application/x-shockwave-flash";
-                        e1.width = ex.objclassslide[abc].listShapeInfo[efg].dblWidth.ToString();
-                        e1.height = ex.objclassslide[abc].listShapeInfo[efg].dblHeight.ToString();
+                        embedclass e1 = new embedclass(); e1.src = ex.objclassslide[iSlide].listShapeInfo[iShape].videolocation[2]; e1.type = "application/x-shockwave-flash";
+                        e1.width = ex.objclassslide[iSlide].listShapeInfo[iShape].dblWidth.ToString();
+                        e1.height = ex.objclassslide[iSlide].listShapeInfo[iShape].dblHeight.ToString();
                         e1.allowscriptaccess = "always";
                         e1.play = "false";
                         e1.name = "sl" + divid + "x" + dividint; e1.embedid = "sl" + divid + "x" + dividint;
                         v1.embed.Add(e1); vidcount++;
 
                         sDiv.video.Add(v1);
-                        test++;
+                        iShapeContent++;
                     }
 
-                    if (ex.objclassslide[abc].listShapeInfo[efg].AudioInfo.Count != 0)//if the shape is an audio
+                    if (ex.objclassslide[iSlide].listShapeInfo[iShape].AudioInfo.Count != 0)//if the shape is an audio
                     {
                         objectclass o1 = new objectclass();
-                        o1.data = strPresNameFrmTextBox + "/" + ex.objclassslide[abc].listShapeInfo[efg].AudioInfo[0].name + ".mp3";
-                        o1.id = ex.objclassslide[abc].listShapeInfo[efg].AudioInfo[0].name; o1.type = "application/x-mplayer2";
+                        o1.data = strPresNameFrmTextBox + "/" + ex.objclassslide[iSlide].listShapeInfo[iShape].AudioInfo[0].name + ".mp3";
+                        o1.id = ex.objclassslide[iSlide].listShapeInfo[iShape].AudioInfo[0].name; o1.type = "application/x-mplayer2";
                         o1.height = "0px"; o1.width = "0px";
-                        for (int iii = 0; iii < 3; iii++)
+                        for (int iParam = 0; iParam < 3; iParam++)
                         {
                             paramclass p1 = new paramclass();
-                            if (iii == 0)
+                            if (iParam == 0)
                             {
                                 p1.name = "filename";
-                                p1.value = strPresNameFrmTextBox + "/" + ex.objclassslide[abc].listShapeInfo[efg].AudioInfo[0].name + ".mp3";
+                                p1.value = strPresNameFrmTextBox + "/" + ex.objclassslide[iSlide].listShapeInfo[iShape].AudioInfo[0].name + ".mp3";
                             }
-                            if (iii == 1)
+                            if (iParam == 1)
                             {
                                 p1.name = "playcount";
                                 p1.value = "true";
                             }
-                            if (iii == 2)
+                            if (iParam == 2)
                             {
                                 p1.name = "autostart";
                                 p1.value = "false";
                             }
 
                             o1.ListParamClass.Add(p1);
-                        }// for(int iii = 0; iii < 3; iii++)
+                        }// for(int iParam = 0; iParam < 3; iParam++)
                         sDiv.mouseout = "AListener()";
                         sDiv.mouseover = "RListener()";
                         sDiv.onclick = "audio(ider('" + dividint + "'),-1)";
@@ -362,17 +356,17 @@ namespace HTML5PointDLL
                             switchfull = 1;
                     }
 
-                    if (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo.Count > 0)//if the shape is a text
+                    if (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo.Count > 0)//if the shape is a text
                     {
-                        for (int abcde = 0; abcde < ex.objclassslide[abc].listShapeInfo[efg].listTextInfo.Count; abcde++)
+                        for (int iText = 0; iText < ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo.Count; iText++)
                         {
                             String style;
-                            if (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strTextLinkAddress != "0")
+                            if (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strTextLinkAddress != "0")
                             {
                                 aclass a1 = new aclass();
-                                a1.ahref = ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strTextLinkAddress;
-                                a1.astyle = "margin:0px; position:absolute;left:" + (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].dblTextLeft - ex.objclassslide[abc].listShapeInfo[efg].dblLeftPos) + "px;top:" + (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].dblTextTop - ex.objclassslide[abc].listShapeInfo[efg].dblTopPos) + "px;font-size:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].fltTextSize + "px;color:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strTextColor + ";font-family:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strTextFont + ";";
-                                a1.atext = ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strText;
+                                a1.ahref = ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strTextLinkAddress;
+                                a1.astyle = "margin:0px; position:absolute;left:" + (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].dblTextLeft - ex.objclassslide[iSlide].listShapeInfo[iShape].dblLeftPos) + "px;top:" + (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].dblTextTop - ex.objclassslide[iSlide].listShapeInfo[iShape].dblTopPos) + "px;font-size:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].fltTextSize + "px;color:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strTextColor + ";font-family:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strTextFont + ";";
+                                a1.atext = ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strText;
                                 a1.atarget = "_blank";
                                 a1.mouseout = "AListener()";
                                 a1.mouseover = "RListener()"; sDiv.a.Add(a1);
@@ -381,64 +375,64 @@ namespace HTML5PointDLL
                             {
 
                                 preclass p1 = new preclass();
-                                p1.ptext = ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strText;
-                                style = "left:" + (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].dblTextLeft - ex.objclassslide[abc].listShapeInfo[efg].dblLeftPos) + "px;top:" + (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].dblTextTop - ex.objclassslide[abc].listShapeInfo[efg].dblTopPos) + "px;font-size:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].fltTextSize + "px;color:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strTextColor + ";font-family:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strTextFont + ";";
-                                if (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].dblBulletPos > 0)
+                                p1.ptext = ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strText;
+                                style = "left:" + (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].dblTextLeft - ex.objclassslide[iSlide].listShapeInfo[iShape].dblLeftPos) + "px;top:" + (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].dblTextTop - ex.objclassslide[iSlide].listShapeInfo[iShape].dblTopPos) + "px;font-size:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].fltTextSize + "px;color:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strTextColor + ";font-family:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strTextFont + ";";
+                                if (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].dblBulletPos > 0)
                                 {
-                                    if (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strText != " ")
+                                    if (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strText != " ")
                                     {
-                                        style = "left:" + (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].dblTextLeft - ex.objclassslide[abc].listShapeInfo[efg].dblLeftPos) + "px;top:" + (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].dblTextTop - ex.objclassslide[abc].listShapeInfo[efg].dblTopPos) + "px;font-size:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].fltTextSize + "px;color:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strTextColor + ";font-family:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strTextFont + ";";
-                                        p1.ptext = ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strBullet + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strText;
+                                        style = "left:" + (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].dblTextLeft - ex.objclassslide[iSlide].listShapeInfo[iShape].dblLeftPos) + "px;top:" + (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].dblTextTop - ex.objclassslide[iSlide].listShapeInfo[iShape].dblTopPos) + "px;font-size:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].fltTextSize + "px;color:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strTextColor + ";font-family:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strTextFont + ";";
+                                        p1.ptext = ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strBullet + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strText;
                                     }
                                 }
                                 else
                                 {
-                                    style = "left:" + (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].dblTextLeft - ex.objclassslide[abc].listShapeInfo[efg].dblLeftPos) + "px;top:" + (ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].dblTextTop - ex.objclassslide[abc].listShapeInfo[efg].dblTopPos) + "px;font-size:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].fltTextSize + "px;color:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strTextColor + ";font-family:" + ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strTextFont + ";";
-                                    p1.ptext = ex.objclassslide[abc].listShapeInfo[efg].listTextInfo[abcde].strText;
+                                    style = "left:" + (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].dblTextLeft - ex.objclassslide[iSlide].listShapeInfo[iShape].dblLeftPos) + "px;top:" + (ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].dblTextTop - ex.objclassslide[iSlide].listShapeInfo[iShape].dblTopPos) + "px;font-size:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].fltTextSize + "px;color:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strTextColor + ";font-family:" + ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strTextFont + ";";
+                                    p1.ptext = ex.objclassslide[iSlide].listShapeInfo[iShape].listTextInfo[iText].strText;
                                 }
                                 p1.pstyle = style;
                                 sDiv.p.Add(p1);
                             }
                         }
-                        test++;
+                        iShapeContent++;
                     }
 
 
                     int id = dividint++;//the enumaration of each div generated
                     sDiv.divid = id.ToString();
-                    sDiv.divanim = ex.objclassslide[abc].listShapeInfo[efg].anim;
-                    if ((ex.objclassslide[abc].listShapeInfo[efg].zindex) == "-1")
+                    sDiv.divanim = ex.objclassslide[iSlide].listShapeInfo[iShape].anim;
+                    if (ex.objclassslide[iSlide].listShapeInfo[iShape].zindex == "-1")
                     { sDiv.divstyle = "z-index:-1;"; }
                     else
                     { sDiv.divstyle = "";}
 
-                    if (switchfull == 1 && ex.objclassslide[abc].listShapeInfo[efg].angle == 0)
+                    if (switchfull == 1 && ex.objclassslide[iSlide].listShapeInfo[iShape].angle == 0)
                     {
                         scriptclass t2 = new scriptclass();
                         t2.type = "text/javascript";
-                        t2.srccode = "changer(" + (abc + 1) + ");";
+                        t2.srccode = "changer(" + (iSlide + 1) + ");";
                         slide.dscript.Add(t2);
                         switchfull = 2;
                     }
 
-                    if ((ex.objclassslide[abc].listShapeInfo[efg].angle) != 0)//if there is an angle
+                    if (ex.objclassslide[iSlide].listShapeInfo[iShape].angle != 0)//if there is an angle
                     {
-                        sDiv.divstyle = sDiv.divstyle + "left:" + ex.objclassslide[abc].listShapeInfo[efg].dblLeftPos + "px;top:" + ex.objclassslide[abc].listShapeInfo[efg].dblTopPos + "px;height:" + ex.objclassslide[abc].listShapeInfo[efg].dblHeight + "px;width:" + ex.objclassslide[abc].listShapeInfo[efg].dblWidth + "px;-moz-transform:rotate(" + ex.objclassslide[abc].listShapeInfo[efg].angle + "deg);-webkit-transform:rotate( " + ex.objclassslide[abc].listShapeInfo[efg].angle + "deg);-o-transform:rotate(" + ex.objclassslide[abc].listShapeInfo[efg].angle + "deg);filter:progid:DXImageTransform.Microsoft.Matrix(sizingMethod='auto expand')";
+                        sDiv.divstyle = sDiv.divstyle + "left:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblLeftPos + "px;top:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblTopPos + "px;height:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblHeight + "px;width:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblWidth + "px;-moz-transform:rotate(" + ex.objclassslide[iSlide].listShapeInfo[iShape].angle + "deg);-webkit-transform:rotate( " + ex.objclassslide[iSlide].listShapeInfo[iShape].angle + "deg);-o-transform:rotate(" + ex.objclassslide[iSlide].listShapeInfo[iShape].angle + "deg);filter:progid:DXImageTransform.Microsoft.Matrix(sizingMethod='auto expand')";
                         scriptclass t2 = new scriptclass();
                         t2.type = "text/javascript";
-                        t2.srccode = "iefix(" + sDiv.divid + "," + ex.objclassslide[abc].listShapeInfo[efg].angle + "," + ex.objclassslide[abc].listShapeInfo[efg].ieTop + "," + ex.objclassslide[abc].listShapeInfo[efg].ieLeft + ");";
+                        t2.srccode = "iefix(" + sDiv.divid + "," + ex.objclassslide[iSlide].listShapeInfo[iShape].angle + "," + ex.objclassslide[iSlide].listShapeInfo[iShape].ieTop + "," + ex.objclassslide[iSlide].listShapeInfo[iShape].ieLeft + ");";
                         slide.dscript.Add(t2);
                     }
                     else
                     {
-                        sDiv.divstyle = sDiv.divstyle + "left:" + ex.objclassslide[abc].listShapeInfo[efg].dblLeftPos + "px; top:" + ex.objclassslide[abc].listShapeInfo[efg].dblTopPos + "px;height:" + ex.objclassslide[abc].listShapeInfo[efg].dblHeight + "px;width:" + ex.objclassslide[abc].listShapeInfo[efg].dblWidth + "px;";
+                        sDiv.divstyle = sDiv.divstyle + "left:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblLeftPos + "px; top:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblTopPos + "px;height:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblHeight + "px;width:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblWidth + "px;";
                     }
 
-                    if (ex.objclassslide[abc].listShapeInfo[efg].AudioInfo.Count > 0 || ex.objclassslide[abc].listShapeInfo[efg].videolocation.Count > 0)
-                    { sDiv.divstyle += "left:" + ex.objclassslide[abc].listShapeInfo[efg].dblLeftPos + "px;top:" + ex.objclassslide[abc].listShapeInfo[efg].dblTopPos + "px;height:" + ex.objclassslide[abc].listShapeInfo[efg].dblHeight + "px;width:" + ex.objclassslide[abc].listShapeInfo[efg].dblWidth + "px;cursor:pointer;"; }
+                    if (ex.objclassslide[iSlide].listShapeInfo[iShape].AudioInfo.Count > 0 || ex.objclassslide[iSlide].listShapeInfo[iShape].videolocation.Count > 0)
+                    { sDiv.divstyle += "left:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblLeftPos + "px;top:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblTopPos + "px;height:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblHeight + "px;width:" + ex.objclassslide[iSlide].listShapeInfo[iShape].dblWidth + "px;cursor:pointer;"; }
 
 
-                    if (test == 0)
+                    if (iShapeContent == 0)
                     {
                         preclass p1 = new preclass();
                         a = "left:0px;top:0px;font-size:0px;";
@@ -448,12 +442,12 @@ namespace HTML5PointDLL
                     }
 
                     slide.dinner.Add(sDiv);
-                    test = 0;
+                    iShapeContent = 0;
                 }
                 int idk = divid++;
                 slide.divid = "sl" + idk;
-                slide.divstyle = "display:none;left:" + 0 + "px;top:" + 0 + "px;height:" + ex.slideheight + "px;width:" + ex.slidewidth + "px;overflow:hidden;";
-                if (ex.objclassslide[abc].transition == 1)//if transition is true
+                slide.divstyle = "display:none;left:0px;top:0px;height:" + ex.slideheight + "px;width:" + ex.slidewidth + "px;overflow:hidden;";
+                if (ex.objclassslide[iSlide].transition == 1)//if transition is true
                     slide.anim = "t";
 
                 resizerclass.divid = "resizer";
@@ -547,9 +541,9 @@ namespace HTML5PointDLL
             bo.onresize = "resizer()";
             html.head.Add(h);
             html.body.Add(bo);
-            XmlWriterSettings ajk = new XmlWriterSettings();
-            ajk.OmitXmlDeclaration = true;
-            ajk.Indent = true;
+            XmlWriterSettings objXmlSettings = new XmlWriterSettings();
+            objXmlSettings.OmitXmlDeclaration = true;
+            objXmlSettings.Indent = true;
             XmlSerializerNamespaces ns = new XmlSerializerNamespaces();
             ns.Add("", "");
 
@@ -559,18 +553,18 @@ namespace HTML5PointDLL
                 ex.newPath = ex.newPath.Substring(0, ex.newPath.Length - 1);
             }
 
-            String testing = ex.newPath + "\\" + strPresNameFrmTextBox + ".html";
+            String strHtmlPath = ex.newPath + "\\" + strPresNameFrmTextBox + ".html";
 
 
 
-            XmlWriter writer5 = XmlWriter.Create(testing, ajk);
+            XmlWriter objXmlWriter = XmlWriter.Create(strHtmlPath, objXmlSettings);
 
             try
             {
 
 
                 XmlSerializer ser = new XmlSerializer(html.GetType());
-                ser.Serialize(writer5, html, ns);
+                ser.Serialize(objXmlWriter, html, ns);
 
 
 
@@ -580,12 +574,12 @@ namespace HTML5PointDLL
 
 
 
-                if ((writer5 != null)) writer5.Dispose();
+                if (objXmlWriter != null) objXmlWriter.Dispose();
 
             }
 
 
-            System.IO.StreamReader reader = new System.IO.StreamReader(testing);
+            System.IO.StreamReader reader = new System.IO.StreamReader(strHtmlPath);
             reader.Close();
 
             try
