@@ -24,7 +24,7 @@ namespace HTML5PointDLL
             public float order;
             public string zorder;
             public string animation="";
-            public int shapeo=1;
+            public int shapeindex=1;
             
         }
         public class classShapeInfo
@@ -60,7 +60,7 @@ namespace HTML5PointDLL
             public string strTextColor;
             public float fltTextSize;
             public string strTextLinkAddress;
-            public int strTextStyle;
+            public int iTextStyle;
             public int flagString;
            
         }
@@ -91,7 +91,7 @@ namespace HTML5PointDLL
             Presentations objPresentations = null;
             Presentation objPres = null;
             objPresentations = objApp.Presentations;
-            strPresentationVersion = objApp.Version.ToString();
+            strPresentationVersion = objApp.Version;
             FormProgressBar theProgress = (FormProgressBar)theForm;
 
             try
@@ -166,8 +166,8 @@ namespace HTML5PointDLL
                 objPres = objPresentations.Open(strActivePresentationPath, MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoFalse);
             }
 
-            slideheight = (float)(objPres.SlideMaster.Height);
-            slidewidth = (float)(objPres.SlideMaster.Width);
+            slideheight = objPres.SlideMaster.Height;
+            slidewidth = objPres.SlideMaster.Width;
 
             // to fix category issue with the slides
             objPres.Slides.Add(objPres.Slides.Count + 1, PpSlideLayout.ppLayoutBlank );
@@ -216,7 +216,7 @@ namespace HTML5PointDLL
                     //animation adding 
                     if (listAnimation.Count > 0)
                     {
-                        while (k == listAnimation[0].shapeo)
+                        while (k == listAnimation[0].shapeindex)
                         {
                             if(listAnimation[0].zorder=="-1")
                             {
@@ -252,9 +252,9 @@ namespace HTML5PointDLL
                             objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Type != MsoShapeType.msoShapeTypeMixed)
                         {
                             if (objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Shadow.Size != 100 ||
-                                objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Shadow.Blur > (float)0 ||
-                                objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Shadow.OffsetX > (float)0 ||
-                                objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Shadow.OffsetY > (float)0)
+                                objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Shadow.Blur > 0 ||
+                                objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Shadow.OffsetX > 0 ||
+                                objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Shadow.OffsetY > 0)
                             {
                                 if (objShapeInfo.angle > 0)
                                 {
@@ -294,7 +294,7 @@ namespace HTML5PointDLL
                     /* IE RotationFix*/
                     if (objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Type != MsoShapeType.msoOLEControlObject && objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Type != MsoShapeType.msoEmbeddedOLEObject)
                     {
-                        if (objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Rotation > (float)0 || objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Type == MsoShapeType.msoLine || objPres.Slides.FindBySlideID(iSlideId).Shapes[k].AutoShapeType.ToString().IndexOf("Callout") != -1)
+                        if (objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Rotation > 0 || objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Type == MsoShapeType.msoLine || objPres.Slides.FindBySlideID(iSlideId).Shapes[k].AutoShapeType.ToString().IndexOf("Callout") != -1)
                         {
                             if (objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Type == MsoShapeType.msoLine)
                             {
@@ -313,7 +313,7 @@ namespace HTML5PointDLL
                                 objShapeInfo.dblHeight = Math.Round(fltNewShapeHeight,2);//Height of each shape
                                 objShapeInfo.dblWidth = Math.Round(fltNewShapeWidth,2);//Width of each shape
                             }
-                            else if (objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Rotation > (float)0)
+                            else if (objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Rotation > 0)
                             {
 
 
@@ -349,7 +349,7 @@ namespace HTML5PointDLL
                             {
 
                                 //checking WordArt format
-                                if (objApp.Version.ToString() != "11.0")
+                                if (objApp.Version != "11.0")
                                 {
                                     iFlag = fnWordArtOrNot(objPres, iSlideId, k);
                                 }
@@ -384,17 +384,17 @@ namespace HTML5PointDLL
 
                                                 if (objPres.Slides.FindBySlideID(iSlideId).Shapes[k].TextFrame.TextRange.Paragraphs(m, 1).Lines(n, 1).Font.Bold == Microsoft.Office.Core.MsoTriState.msoTrue)
                                                 {
-                                                    objTextInfo.strTextStyle = objTextInfo.strTextStyle + 1;
+                                                    objTextInfo.iTextStyle = objTextInfo.iTextStyle + 1;
                                                 }
                                                 //ItalicText
                                                 if (objPres.Slides.FindBySlideID(iSlideId).Shapes[k].TextFrame.TextRange.Paragraphs(m, 1).Lines(n, 1).Font.Italic == Microsoft.Office.Core.MsoTriState.msoTrue)
                                                 {
-                                                    objTextInfo.strTextStyle = objTextInfo.strTextStyle + 10;
+                                                    objTextInfo.iTextStyle = objTextInfo.iTextStyle + 10;
                                                 }
                                                 //underline Text
                                                 if (objPres.Slides.FindBySlideID(iSlideId).Shapes[k].TextFrame.TextRange.Paragraphs(m, 1).Lines(n, 1).Font.Underline == Microsoft.Office.Core.MsoTriState.msoTrue)
                                                 {
-                                                    objTextInfo.strTextStyle = objTextInfo.strTextStyle + 100;
+                                                    objTextInfo.iTextStyle = objTextInfo.iTextStyle + 100;
                                                 }
 
                                                 //LinkInText
@@ -614,42 +614,42 @@ namespace HTML5PointDLL
 
 
 
-         string fnBullet(Presentation objPres, int iSlideId, int i, int para)
+         string fnBullet(Presentation objPres, int iSlideId, int iShapeIndex, int para)
         {
 
             try
             {
-                if (objPres.Slides.FindBySlideID(iSlideId).Shapes[i].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Type == PpBulletType.ppBulletNumbered)
+                if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Type == PpBulletType.ppBulletNumbered)
                 {
-                    return (objPres.Slides.FindBySlideID(iSlideId).Shapes[i].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Number.ToString() + ". ");
+                    return (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Number.ToString() + ". ");
                 }
-                if (objPres.Slides.FindBySlideID(iSlideId).Shapes[i].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Type == PpBulletType.ppBulletUnnumbered)
+                if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Type == PpBulletType.ppBulletUnnumbered)
                 {
-                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[i].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 8226)//●
+                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 8226)//●
                     {
                         return ("• ");
                     }
-                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[i].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 111)//○
+                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 111)//○
                     {
                         return ("○ ");
                     }
-                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[i].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 113)//❏
+                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 113)//❏
                     {
                         return ("❏  ");
                     }
-                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[i].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 118)//❖
+                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 118)//❖
                     {
                         return ("❖  ");
                     }
-                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[i].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 167)// ▪
+                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 167)// ▪
                     {
                         return ("▪ ");
                     }
-                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[i].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 216)//➢
+                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 216)//➢
                     {
                         return ("➢  ");
                     }
-                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[i].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 252)//✓ 
+                    if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame.TextRange.Paragraphs(para, 1).ParagraphFormat.Bullet.Character == 252)//✓ 
                     {
                         return ("✓  ");
                     }
@@ -667,10 +667,10 @@ namespace HTML5PointDLL
 
         }
 
-         void fnRotationFix(Application objApp, Presentation objPres, int iSlideId, int i, ref float Left, ref float Top)
+         void fnRotationFix(Application objApp, Presentation objPres, int iSlideId, int iShapeIndex, ref float Left, ref float Top)
         {
 
-            objPres.Slides.FindBySlideID(iSlideId).Shapes[i].Copy();
+            objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Copy();
 
             try
             {
@@ -680,7 +680,7 @@ namespace HTML5PointDLL
             {
                 for (int j = 0; objPres.Slides[objPres.Slides.Count].Shapes.Count != 1 && j < 10; j++)
                 {
-                    objPres.Slides.FindBySlideID(iSlideId).Shapes[i].Copy();
+                    objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Copy();
                     try
                     {
                         objPres.Slides[objPres.Slides.Count].Shapes.Paste();
@@ -698,8 +698,8 @@ namespace HTML5PointDLL
 
 
                 objPres.Slides[objPres.Slides.Count].Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse);
-                var fltPaste1Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Left + objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 50;
-                var fltPaste1Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Top + objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 50;
+                var fltPaste1Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Left + objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 50;
+                var fltPaste1Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Top + objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 50;
                 objPres.Slides[objPres.Slides.Count].Shapes[2].Delete();
 
                 objPres.Slides[objPres.Slides.Count].Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, fltPaste1Left, fltPaste1Top, 50, 50);
@@ -712,7 +712,7 @@ namespace HTML5PointDLL
                 objRange = new string[2];
 
                 objRange[0] = objPres.Slides[objPres.Slides.Count].Shapes[1].Name;
-                objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Name;
+                objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[2].Name;
 
                 try
                 {
@@ -729,7 +729,7 @@ namespace HTML5PointDLL
                     objPres.Slides[objPres.Slides.Count].Shapes[1].Delete();
 
                     objRange[0] = objPres.Slides[objPres.Slides.Count].Shapes[1].Name;
-                    objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Name;
+                    objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[2].Name;
 
                     objPres.Slides[objPres.Slides.Count].Shapes.Range(objRange).Group();
                 }
@@ -737,14 +737,14 @@ namespace HTML5PointDLL
 
                 objPres.Slides[objPres.Slides.Count].Shapes[1].Copy();
                 objPres.Slides[objPres.Slides.Count].Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse);
-                Left = fltGroupPaddingNorthWest - objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Width + 1;
-                Top = fltGroupPaddingSouthEast - objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Height + 1;
+                Left = fltGroupPaddingNorthWest - objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 1;
+                Top = fltGroupPaddingSouthEast - objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 1;
 
             }
             else
             {
-                Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Left;
-                Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Top;
+                Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Left;
+                Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Top;
             }
             try
             {
@@ -759,9 +759,9 @@ namespace HTML5PointDLL
 
         }
 
-         void fnShadowFix(Presentation objPres, int iSlideId, int i, ref float Height, ref float Width, ref float Left, ref float Top)
+         void fnShadowFix(Presentation objPres, int iSlideId, int iShapeIndex, ref float Height, ref float Width, ref float Left, ref float Top)
         {
-            objPres.Slides.FindBySlideID(iSlideId).Shapes[i].Copy();
+            objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Copy();
 
 
             try
@@ -772,7 +772,7 @@ namespace HTML5PointDLL
             {
                 for (int j = 0; objPres.Slides[objPres.Slides.Count].Shapes.Count != 1 && j < 10; j++)
                 {
-                    objPres.Slides.FindBySlideID(iSlideId).Shapes[i].Copy();
+                    objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Copy();
                     try
                     {
                         objPres.Slides[objPres.Slides.Count].Shapes.Paste();
@@ -794,8 +794,8 @@ namespace HTML5PointDLL
                 Height = objPres.Slides[objPres.Slides.Count].Shapes[2].Height;
                 Width = objPres.Slides[objPres.Slides.Count].Shapes[2].Width;
 
-                var fltPaste1Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Left + objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 50;
-                var fltPaste1Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Top + objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 50;
+                var fltPaste1Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Left + objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 50;
+                var fltPaste1Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Top + objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 50;
                 objPres.Slides[objPres.Slides.Count].Shapes[2].Delete();
 
                 objPres.Slides[objPres.Slides.Count].Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, fltPaste1Left, fltPaste1Top, 50, 50);
@@ -808,7 +808,7 @@ namespace HTML5PointDLL
                 objRange = new string[2];
 
                 objRange[0] = objPres.Slides[objPres.Slides.Count].Shapes[1].Name;
-                objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Name;
+                objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[2].Name;
 
                 try
                 {
@@ -826,7 +826,7 @@ namespace HTML5PointDLL
                     objPres.Slides[objPres.Slides.Count].Shapes[1].Delete();
 
                     objRange[0] = objPres.Slides[objPres.Slides.Count].Shapes[1].Name;
-                    objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Name;
+                    objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[2].Name;
                     try
                     {
                         objPres.Slides[objPres.Slides.Count].Shapes.Range(objRange).Group();
@@ -860,16 +860,16 @@ namespace HTML5PointDLL
 
                 objPres.Slides[objPres.Slides.Count].Shapes[1].Copy();
                 objPres.Slides[objPres.Slides.Count].Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse);
-                Left = fltGroupPaddingNorthWest - objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Width + 1;
-                Top = fltGroupPaddingSouthEast - objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Height + 1;
+                Left = fltGroupPaddingNorthWest - objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 1;
+                Top = fltGroupPaddingSouthEast - objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 1;
 
             }
             else
             {
-                Height = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Height;
-                Width = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Width;
-                Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Left;
-                Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Top;
+                Height = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Height;
+                Width = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Width;
+                Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Left;
+                Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Top;
             }
             try
             {
@@ -887,33 +887,33 @@ namespace HTML5PointDLL
         }
 
          int fnWordArtOrNot
-            (Presentation objPres, int iSlideId, int shape)
+            (Presentation objPres, int iSlideId, int iShapeIndex)
         {
             int flag = 1;
-            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[shape].TextFrame2.TextRange.Font.Fill.Type != MsoFillType.msoFillSolid)
+            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame2.TextRange.Font.Fill.Type != MsoFillType.msoFillSolid)
             {
                 flag = flag + 1;
             }
-            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[shape].TextFrame2.TextRange.Font.Reflection.Type != MsoReflectionType.msoReflectionTypeNone)
+            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame2.TextRange.Font.Reflection.Type != MsoReflectionType.msoReflectionTypeNone)
             {
                 flag = flag + 1;
             }
-            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[shape].TextFrame2.TextRange.Font.Shadow.Type != MsoShadowType.msoShadowMixed)
+            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame2.TextRange.Font.Shadow.Type != MsoShadowType.msoShadowMixed)
             {
                 flag = flag + 1;
             }
-            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[shape].TextFrame2.TextRange.Font.WordArtformat != MsoPresetTextEffect.msoTextEffectMixed)
+            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame2.TextRange.Font.WordArtformat != MsoPresetTextEffect.msoTextEffectMixed)
             {
                 flag = flag + 1;
 
             }
-            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[shape].TextFrame2.ThreeD.RotationX > 0 ||
-                objPres.Slides.FindBySlideID(iSlideId).Shapes[shape].TextFrame2.ThreeD.RotationY > 0 ||
-               objPres.Slides.FindBySlideID(iSlideId).Shapes[shape].TextFrame2.ThreeD.RotationZ > 0)
+            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame2.ThreeD.RotationX > 0 ||
+                objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame2.ThreeD.RotationY > 0 ||
+               objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame2.ThreeD.RotationZ > 0)
             {
                 flag = flag + 1;
             }
-            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[shape].TextFrame2.ThreeD.PresetThreeDFormat > 0)
+            if (objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].TextFrame2.ThreeD.PresetThreeDFormat > 0)
             {
                 flag = flag + 1;
             }
@@ -921,46 +921,46 @@ namespace HTML5PointDLL
             return flag;
         }
 
-         List<classAnimInfo> fnAnimationFinder(Presentation objPres, int j)
+         List<classAnimInfo> fnAnimationFinder(Presentation objPres, int iSlideIndex)
         {
             string inbuiltanimation = "";
             string animtriggertype = "";
             int q = 0;
             int sno;
             int lastdelaymax = 0;
-            int incrementcondition = 0;
-            List<int> __TriggerTypes = new List<int>();
+            int iClickOrder = 0;
+            List<int> listTriggerTypes = new List<int>();
             List<classAnimInfo> Sequences = new List<classAnimInfo>();
-            for (int ind = 1; ind <= objPres.Slides[(j)].TimeLine.MainSequence.Count; ind++)
+            for (int ind = 1; ind <= objPres.Slides[iSlideIndex].TimeLine.MainSequence.Count; ind++)
             {
                 classAnimInfo objClassAnimInfo = new classAnimInfo();
 
                 try
                 {
-                    objClassAnimInfo.shapeo = objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Shape.ZOrderPosition;
-                animtriggertype = (objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Timing.TriggerType).ToString();
-                if (animtriggertype == (MsoAnimTriggerType.msoAnimTriggerOnPageClick).ToString() | animtriggertype == (MsoAnimTriggerType.msoAnimTriggerOnShapeClick).ToString())
+                    objClassAnimInfo.shapeindex = objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Shape.ZOrderPosition;
+                animtriggertype = objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Timing.TriggerType.ToString();
+                if (animtriggertype == MsoAnimTriggerType.msoAnimTriggerOnPageClick.ToString() | animtriggertype == MsoAnimTriggerType.msoAnimTriggerOnShapeClick.ToString())
                 {
                     
 
-                    __TriggerTypes.Add(0);
-                    incrementcondition++;/*Condition to Check whether its animation is the first to complete*/
-                    objClassAnimInfo.delay = (int)Math.Round((objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Timing.TriggerDelayTime * 1000));
+                    listTriggerTypes.Add(0);
+                    iClickOrder++;/*the click that starts this effect*/
+                    objClassAnimInfo.delay = (int)Math.Round(objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Timing.TriggerDelayTime * 1000);
                 }
-                if (animtriggertype == (MsoAnimTriggerType.msoAnimTriggerAfterPrevious).ToString())
+                if (animtriggertype == MsoAnimTriggerType.msoAnimTriggerAfterPrevious.ToString())
                 {
-                    __TriggerTypes.Add(1);
+                    listTriggerTypes.Add(1);
                     if (Sequences.Count != 0)
                     {
                         q = ind - 2;
                         lastdelaymax = 0;
-                        if (__TriggerTypes[q] == 1 | __TriggerTypes[q] == 0)
+                        if (listTriggerTypes[q] == 1 | listTriggerTypes[q] == 0)
                         {
                             lastdelaymax = Sequences[Sequences.Count - 1].delay + Sequences[Sequences.Count - 1].timming * 100;
                         }
 
 
-                        while (q >= 0 && (__TriggerTypes[q] == 2 || __TriggerTypes[q + 1] == 2)) // the with-previous group and the effect it starts with
+                        while (q >= 0 && (listTriggerTypes[q] == 2 || listTriggerTypes[q + 1] == 2)) // the with-previous group and the effect it starts with
                         {
                             if (lastdelaymax < Sequences[q].delay + Sequences[q].timming * 100)
                             {
@@ -968,16 +968,16 @@ namespace HTML5PointDLL
                             }
                             q = q - 1;
                         }
-                        objClassAnimInfo.delay = (int)Math.Round((lastdelaymax + objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Timing.TriggerDelayTime * 1000));
+                        objClassAnimInfo.delay = (int)Math.Round(lastdelaymax + objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Timing.TriggerDelayTime * 1000);
                     }
                     else
                     {
-                        objClassAnimInfo.delay = (int)Math.Round((objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Timing.TriggerDelayTime * 1000));
+                        objClassAnimInfo.delay = (int)Math.Round(objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Timing.TriggerDelayTime * 1000);
                     }
                 }
-                if (animtriggertype == (MsoAnimTriggerType.msoAnimTriggerWithPrevious).ToString())
+                if (animtriggertype == MsoAnimTriggerType.msoAnimTriggerWithPrevious.ToString())
                 {
-                    __TriggerTypes.Add(2);
+                    listTriggerTypes.Add(2);
                     q = ind - 1;
 
                     objClassAnimInfo.delay = 0;
@@ -986,30 +986,30 @@ namespace HTML5PointDLL
 
                     if (Sequences.Count != 0)
                     {
-                        if (__TriggerTypes[q] == 1)
+                        if (listTriggerTypes[q] == 1)
                         {
-                            objClassAnimInfo.delay = (int)Math.Round(Sequences[Sequences.Count - 1].delay + Sequences[Sequences.Count - 1].timming * 100 + (objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Timing.TriggerDelayTime * 1000));
+                            objClassAnimInfo.delay = (int)Math.Round(Sequences[Sequences.Count - 1].delay + Sequences[Sequences.Count - 1].timming * 100 + objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Timing.TriggerDelayTime * 1000);
                         }
                         do
                         {
-                            objClassAnimInfo.delay = (int)Math.Round((Sequences[sno].delay + (objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Timing.TriggerDelayTime * 1000)));
+                            objClassAnimInfo.delay = (int)Math.Round(Sequences[sno].delay + objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Timing.TriggerDelayTime * 1000);
                             q--;
                             sno--;
                             if (q < 0 || sno < 0)
                             {
                                 break;
                             }
-                        } while (__TriggerTypes[q] == 2);
+                        } while (listTriggerTypes[q] == 2);
                     }
                     else
                     {
-                        objClassAnimInfo.delay = (int)Math.Round((objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Timing.TriggerDelayTime * 1000));
+                        objClassAnimInfo.delay = (int)Math.Round(objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Timing.TriggerDelayTime * 1000);
                     }
 
                 }
                 //Check whether it has brand files of custom animations
-                inbuiltanimation = (objPres.Slides[(j)].TimeLine.MainSequence[(ind)].EffectType).ToString();
-                if (objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Exit == MsoTriState.msoFalse)
+                inbuiltanimation = objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].EffectType.ToString();
+                if (objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Exit == MsoTriState.msoFalse)
                 {
                     if (("msoAnimEffectChangeFillColor,msoAnimEffectChangeFontColor,msoAnimEffectChangeFontStyle,msoAnimEffectGrowShrink,msoAnimEffectTransparency,msoAnimEffectChangeFont,msoAnimEffectChangeFontSize," +
 "msoAnimEffectChangeLineColor,msoAnimEffectSpin,msoAnimEffectBoldFlash,msoAnimEffectBrushOnUnderline,msoAnimEffectColorWave,msoAnimEffectComplementaryColor2,msoAnimEffectDarken,msoAnimEffectFlashBulb," +
@@ -1017,15 +1017,15 @@ namespace HTML5PointDLL
 "msoAnimEffectStyleEmphasis,msoAnimEffectGrowWithColor,msoAnimEffectTeeter,msoAnimEffectBlast,msoAnimEffectBoldReveal,msoAnimEffectWave").IndexOf(inbuiltanimation) != -1)
                     {
                         inbuiltanimation = "empahsis";
-                        objClassAnimInfo.timming = (int)Math.Round(objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Timing.Duration * 20);
+                        objClassAnimInfo.timming = (int)Math.Round(objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Timing.Duration * 20);
                         objClassAnimInfo.zorder = "0";
                     }
                     else
                     {
-                        if (objPres.Slides[(j)].TimeLine.MainSequence[(ind)].EffectType != MsoAnimEffect.msoAnimEffectMediaPlay)
+                        if (objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].EffectType != MsoAnimEffect.msoAnimEffectMediaPlay)
                         {
                             inbuiltanimation = "fadein";
-                            objClassAnimInfo.timming = (int)Math.Round(objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Timing.Duration * 10);
+                            objClassAnimInfo.timming = (int)Math.Round(objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Timing.Duration * 10);
                             objClassAnimInfo.zorder = "-1";
                         }
                     }
@@ -1033,35 +1033,35 @@ namespace HTML5PointDLL
                 else
                 {
                     inbuiltanimation = "fadeout";
-                    objClassAnimInfo.timming = (int)Math.Round(objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Timing.Duration * 10);
+                    objClassAnimInfo.timming = (int)Math.Round(objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Timing.Duration * 10);
                     objClassAnimInfo.zorder = "0";
                 }
                 objClassAnimInfo.animation = inbuiltanimation;
-                if (objPres.Slides[(j)].TimeLine.MainSequence[(ind)].EffectType == MsoAnimEffect.msoAnimEffectMediaPlay)
+                if (objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].EffectType == MsoAnimEffect.msoAnimEffectMediaPlay)
                 {
-                        if (objPres.Slides[(j)].Shapes[objClassAnimInfo.shapeo].MediaType == PpMediaType.ppMediaTypeSound)
+                        if (objPres.Slides[iSlideIndex].Shapes[objClassAnimInfo.shapeindex].MediaType == PpMediaType.ppMediaTypeSound)
                 {
                         objClassAnimInfo.animation = "audio";
                     }
-                    else if (objPres.Slides[(j)].Shapes[objClassAnimInfo.shapeo].MediaType == PpMediaType.ppMediaTypeMovie)
+                    else if (objPres.Slides[iSlideIndex].Shapes[objClassAnimInfo.shapeindex].MediaType == PpMediaType.ppMediaTypeMovie)
                     {
                         objClassAnimInfo.animation = "video";
                     }
                 }
-                objClassAnimInfo.order = incrementcondition;
+                objClassAnimInfo.order = iClickOrder;
                 }
                 catch
                 {
 
                 }
-                if (objClassAnimInfo.shapeo <= objPres.Slides[(j)].Shapes.Count)
+                if (objClassAnimInfo.shapeindex <= objPres.Slides[iSlideIndex].Shapes.Count)
                 {
 
                     if (objClassAnimInfo.animation.IndexOf("a") != -1 || objClassAnimInfo.animation.IndexOf("video") != -1)
                     {
 
-                        if (objPres.Slides[(j)].TimeLine.MainSequence[(ind)].Shape.TextFrame.HasText == MsoTriState.msoFalse ||
-                             fnAnimSupport(objPres, j, ind))
+                        if (objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Shape.TextFrame.HasText == MsoTriState.msoFalse ||
+                             fnAnimSupport(objPres, iSlideIndex, ind))
                             Sequences.Add(objClassAnimInfo);
                     }
 
@@ -1069,22 +1069,22 @@ namespace HTML5PointDLL
 
             }
             Sequences.Sort(delegate(classAnimInfo anim1, classAnimInfo anim2)
-            {return anim1.shapeo.CompareTo(anim2.shapeo);});
+            {return anim1.shapeindex.CompareTo(anim2.shapeindex);});
             return Sequences;
         }
 
-         bool fnAnimSupport(Presentation objPres, int j, int sequenceCount)
+         bool fnAnimSupport(Presentation objPres, int iSlideIndex, int ind)
         {
             try
             {
-                objPres.Slides[j].TimeLine.MainSequence[sequenceCount].DisplayName.ToString();
-                objPres.Slides[j].TimeLine.MainSequence[sequenceCount].Shape.TextFrame.TextRange.Text.ToString();
+                objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].DisplayName.ToString();
+                objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Shape.TextFrame.TextRange.Text.ToString();
             }
             catch
             {
                  return true;
             }
-            if (objPres.Slides[j].TimeLine.MainSequence[sequenceCount].Shape.TextFrame.TextRange.Text.IndexOf((objPres.Slides[j].TimeLine.MainSequence[sequenceCount].DisplayName)) == 0)
+            if (objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].Shape.TextFrame.TextRange.Text.IndexOf((objPres.Slides[iSlideIndex].TimeLine.MainSequence[ind].DisplayName)) == 0)
                 return true;
             else
                 return false;
@@ -1098,11 +1098,11 @@ namespace HTML5PointDLL
                 return true;
         }
 
-        void fnLineFix(Presentation objPres, int iSlideId, int i, ref float Height, ref float Width)
+        void fnLineFix(Presentation objPres, int iSlideId, int iShapeIndex, ref float Height, ref float Width)
         {
             try
             {
-                objPres.Slides.FindBySlideID(iSlideId).Shapes[i].Copy();
+                objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Copy();
                 objPres.Slides[objPres.Slides.Count].Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse);
 
                 Height = objPres.Slides[objPres.Slides.Count].Shapes[1].Height;
@@ -1121,10 +1121,10 @@ namespace HTML5PointDLL
             }
         }
 
-         void fnCalloutFix(Presentation objPres, int iSlideId, int i, ref float Left, ref float Top, ref float Height, ref float Width)
+         void fnCalloutFix(Presentation objPres, int iSlideId, int iShapeIndex, ref float Left, ref float Top, ref float Height, ref float Width)
         {
 
-            objPres.Slides.FindBySlideID(iSlideId).Shapes[i].Copy();
+            objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Copy();
 
             try
             {
@@ -1134,7 +1134,7 @@ namespace HTML5PointDLL
             {
                 for (int j = 0; objPres.Slides[objPres.Slides.Count].Shapes.Count != 1 && j < 10; j++)
                 {
-                    objPres.Slides.FindBySlideID(iSlideId).Shapes[i].Copy();
+                    objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Copy();
                     try
                     {
                         objPres.Slides[objPres.Slides.Count].Shapes.Paste();
@@ -1156,8 +1156,8 @@ namespace HTML5PointDLL
                 Height = objPres.Slides[objPres.Slides.Count].Shapes[2].Height;
                 Width = objPres.Slides[objPres.Slides.Count].Shapes[2].Width;
 
-                var fltPaste1Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Left + objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 50;
-                var fltPaste1Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Top + objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 50;
+                var fltPaste1Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Left + objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 50;
+                var fltPaste1Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Top + objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 50;
                 objPres.Slides[objPres.Slides.Count].Shapes[2].Delete();
 
                 objPres.Slides[objPres.Slides.Count].Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, fltPaste1Left, fltPaste1Top, 50, 50);
@@ -1170,7 +1170,7 @@ namespace HTML5PointDLL
                 objRange = new string[2];
 
                 objRange[0] = objPres.Slides[objPres.Slides.Count].Shapes[1].Name;
-                objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Name;
+                objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[2].Name;
 
                 try
                 {
@@ -1187,7 +1187,7 @@ namespace HTML5PointDLL
                     objPres.Slides[objPres.Slides.Count].Shapes[1].Delete();
 
                     objRange[0] = objPres.Slides[objPres.Slides.Count].Shapes[1].Name;
-                    objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Name;
+                    objRange[1] = objPres.Slides[objPres.Slides.Count].Shapes[2].Name;
 
                     objPres.Slides[objPres.Slides.Count].Shapes.Range(objRange).Group();
                 }
@@ -1195,16 +1195,16 @@ namespace HTML5PointDLL
 
                 objPres.Slides[objPres.Slides.Count].Shapes[1].Copy();
                 objPres.Slides[objPres.Slides.Count].Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse);
-                Left = fltGroupPaddingNorthWest - objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Width + 1;
-                Top = fltGroupPaddingSouthEast - objPres.Slides[objPres.Slides.Count].Shapes[1 + 1].Height + 1;
+                Left = fltGroupPaddingNorthWest - objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 1;
+                Top = fltGroupPaddingSouthEast - objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 1;
 
             }
             else
             {
-                Height = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Height;
-                Width = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Width;
-                Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Left;
-                Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[(i)].Top;
+                Height = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Height;
+                Width = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Width;
+                Left = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Left;
+                Top = objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Top;
             }
             try
             {
@@ -1218,9 +1218,9 @@ namespace HTML5PointDLL
             }
         }
 
-         void fnSmartartFix(Presentation objPres, int iSlideId, int i, string path)
+         void fnSmartartFix(Presentation objPres, int iSlideId, int iShapeIndex, string path)
         {
-            objPres.Slides.FindBySlideID(iSlideId).Shapes[i].Copy();
+            objPres.Slides.FindBySlideID(iSlideId).Shapes[iShapeIndex].Copy();
 
             objPres.Slides[objPres.Slides.Count].Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse);
             if (objPres.Slides[objPres.Slides.Count].Shapes.Count > 0)
