@@ -20,15 +20,15 @@ namespace HTML5PointDLL
 {
     class Supporter
     {
-        public static string GetMasterID(int iSldIndex)
+        public static string GetLayoutIndex(int iSldIndex)
         {
-            Microsoft.Office.Interop.PowerPoint.Application pptTest = new Microsoft.Office.Interop.PowerPoint.Application();
-            Presentations cpresOld = pptTest.Presentations;
-            Microsoft.Office.Interop.PowerPoint._Presentation clsPPOLd = cpresOld.Open(Path.GetTempPath() + @"\html5point.ppt", Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse);
-            Microsoft.Office.Interop.PowerPoint.Slide slide = clsPPOLd.Slides[iSldIndex];
-            int li = slide.CustomLayout.Index;
-            clsPPOLd.Close();
-            return li.ToString();
+            Microsoft.Office.Interop.PowerPoint.Application objApp = new Microsoft.Office.Interop.PowerPoint.Application();
+            Presentations objPresentations = objApp.Presentations;
+            Microsoft.Office.Interop.PowerPoint._Presentation objPres = objPresentations.Open(Path.GetTempPath() + @"\html5point.ppt", Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse);
+            Microsoft.Office.Interop.PowerPoint.Slide slide = objPres.Slides[iSldIndex];
+            int iLayoutIndex = slide.CustomLayout.Index;
+            objPres.Close();
+            return iLayoutIndex.ToString();
         }
     }
 
@@ -41,8 +41,7 @@ namespace HTML5PointDLL
             if (frmMessageBox.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 Microsoft.Office.Interop.PowerPoint.Application app = (Microsoft.Office.Interop.PowerPoint.Application)System.Runtime.InteropServices.Marshal.GetActiveObject("PowerPoint.Application");
-                Presentation pres = null;
-                pres = app.ActivePresentation;
+                Presentation pres = app.ActivePresentation;
                 FormPresOpen frmpresopen = new FormPresOpen();
                 DialogResult dlgResult = DialogResult.Cancel;
 

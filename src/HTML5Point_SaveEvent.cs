@@ -48,13 +48,13 @@ namespace HTML5PointDLL
             prcs1.StartInfo.UseShellExecute = false;
             prcs1.StartInfo.CreateNoWindow = true;
             prcs1.StartInfo.RedirectStandardOutput = false;
-            string stdcmd = " -i " + "\"" + inputName + "\"" + " " + "\"" + outputName + ".mp3"+"\"";
-            prcs1.StartInfo.Arguments = stdcmd;
+            string strcmd = " -i " + "\"" + inputName + "\"" + " " + "\"" + outputName + ".mp3"+"\"";
+            prcs1.StartInfo.Arguments = strcmd;
             prcs1.Start();
             prcs1.WaitForExit();
 
-            stdcmd = " -i " + "\"" + inputName + "\"" + " " + "-acodec libvorbis -aq 60" + " " + "\"" + outputName + ".ogg" + "\"";
-            prcs1.StartInfo.Arguments = stdcmd;
+            strcmd = " -i " + "\"" + inputName + "\"" + " " + "-acodec libvorbis -aq 60" + " " + "\"" + outputName + ".ogg" + "\"";
+            prcs1.StartInfo.Arguments = strcmd;
             prcs1.Start();
             prcs1.WaitForExit();
 

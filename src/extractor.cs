@@ -1248,7 +1248,7 @@ namespace HTML5PointDLL
                 + slide.Background.Fill.BackColor.RGB.ToString();
                 if (objApp.Version != "11.0")
                 {
-                    strCheckString = strCheckString + " " + Supporter.GetMasterID(iSlideIndex); // to check whether the slide has background appied or not
+                    strCheckString = strCheckString + " " + Supporter.GetLayoutIndex(iSlideIndex); // to check whether the slide has background appied or not
                 }
                 if (listBackgroundName.Count > 0)
                 {
