@@ -704,8 +704,8 @@ namespace HTML5PointDLL
 
                 objPres.Slides[objPres.Slides.Count].Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, fltPaste1Left, fltPaste1Top, 50, 50);
 
-                var fltGroupPaddingSouthEast = 50 + fltPaste1Top;
-                var fltGroupPaddingNorthWest = 50 + fltPaste1Left;
+                var fltGroupBottom = 50 + fltPaste1Top;
+                var fltGroupRight = 50 + fltPaste1Left;
 
 
                 string[] objRange;
@@ -737,8 +737,8 @@ namespace HTML5PointDLL
 
                 objPres.Slides[objPres.Slides.Count].Shapes[1].Copy();
                 objPres.Slides[objPres.Slides.Count].Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse);
-                Left = fltGroupPaddingNorthWest - objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 1;
-                Top = fltGroupPaddingSouthEast - objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 1;
+                Left = fltGroupRight - objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 1;
+                Top = fltGroupBottom - objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 1;
 
             }
             else
@@ -800,8 +800,8 @@ namespace HTML5PointDLL
 
                 objPres.Slides[objPres.Slides.Count].Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, fltPaste1Left, fltPaste1Top, 50, 50);
 
-                var fltGroupPaddingSouthEast = 50 + fltPaste1Top;
-                var fltGroupPaddingNorthWest = 50 + fltPaste1Left;
+                var fltGroupBottom = 50 + fltPaste1Top;
+                var fltGroupRight = 50 + fltPaste1Left;
 
 
                 string[] objRange;
@@ -860,8 +860,8 @@ namespace HTML5PointDLL
 
                 objPres.Slides[objPres.Slides.Count].Shapes[1].Copy();
                 objPres.Slides[objPres.Slides.Count].Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse);
-                Left = fltGroupPaddingNorthWest - objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 1;
-                Top = fltGroupPaddingSouthEast - objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 1;
+                Left = fltGroupRight - objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 1;
+                Top = fltGroupBottom - objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 1;
 
             }
             else
@@ -1162,8 +1162,8 @@ namespace HTML5PointDLL
 
                 objPres.Slides[objPres.Slides.Count].Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, fltPaste1Left, fltPaste1Top, 50, 50);
 
-                var fltGroupPaddingSouthEast = 50 + fltPaste1Top;
-                var fltGroupPaddingNorthWest = 50 + fltPaste1Left;
+                var fltGroupBottom = 50 + fltPaste1Top;
+                var fltGroupRight = 50 + fltPaste1Left;
 
 
                 string[] objRange;
@@ -1195,8 +1195,8 @@ namespace HTML5PointDLL
 
                 objPres.Slides[objPres.Slides.Count].Shapes[1].Copy();
                 objPres.Slides[objPres.Slides.Count].Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse);
-                Left = fltGroupPaddingNorthWest - objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 1;
-                Top = fltGroupPaddingSouthEast - objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 1;
+                Left = fltGroupRight - objPres.Slides[objPres.Slides.Count].Shapes[2].Width + 1;
+                Top = fltGroupBottom - objPres.Slides[objPres.Slides.Count].Shapes[2].Height + 1;
 
             }
             else
