@@ -7,7 +7,7 @@ namespace HTML5PointDLL
 {
     class previewWriter
     {
-        public void writer(string FilePath, string name)
+        public void writer(string FolderPath, string name)
         {
             string regValue = "";
             try
@@ -43,7 +43,7 @@ namespace HTML5PointDLL
            System.IO.Directory.CreateDirectory(tempLoc + @"HTML5Point\" + name);
            
 
-            string[] entries = System.IO.Directory.GetFileSystemEntries(FilePath + @"\" + name);
+            string[] entries = System.IO.Directory.GetFileSystemEntries(FolderPath + @"\" + name);
             foreach (string entryName in entries)
             {
                 
@@ -51,13 +51,13 @@ namespace HTML5PointDLL
 
             }
 
-            System.IO.File.Copy(FilePath + @"\" + name + ".html", tempLoc + @"HTML5Point\1.html");
+            System.IO.File.Copy(FolderPath + @"\" + name + ".html", tempLoc + @"HTML5Point\1.html");
             System.IO.File.Copy(regValue + @"\PreviewScript.js", tempLoc + @"HTML5Point\" + name + @"\script.js",true);
         }
         public void fnPreview(int flag)
         {
             string regValue = "";
-            string temp = System.IO.Path.GetTempPath();
+            string tempLoc = System.IO.Path.GetTempPath();
             try
             {
                 RegistryKey regkey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZendaVik\HTML5Point\");
@@ -74,28 +74,28 @@ namespace HTML5PointDLL
             switch (flag)
             {
                 case 1:
-                    if (!System.IO.File.Exists(temp + @"HTML5Point\iphone.html"))
-                        System.IO.File.Copy(regValue + @"\iphone.html", temp + @"HTML5Point\iphone.html");
+                    if (!System.IO.File.Exists(tempLoc + @"HTML5Point\iphone.html"))
+                        System.IO.File.Copy(regValue + @"\iphone.html", tempLoc + @"HTML5Point\iphone.html");
 
-                    if (!System.IO.File.Exists(temp + @"HTML5Point\iphone.jpg"))
-                        System.IO.File.Copy(regValue + @"\iphone.jpg", temp + @"HTML5Point\iphone.jpg");
+                    if (!System.IO.File.Exists(tempLoc + @"HTML5Point\iphone.jpg"))
+                        System.IO.File.Copy(regValue + @"\iphone.jpg", tempLoc + @"HTML5Point\iphone.jpg");
 
                     break;
 
                 case 2:
-                    if (!System.IO.File.Exists(temp + @"HTML5Point\ipad.html"))
-                        System.IO.File.Copy(regValue + @"\ipad.html", temp + @"HTML5Point\ipad.html");
+                    if (!System.IO.File.Exists(tempLoc + @"HTML5Point\ipad.html"))
+                        System.IO.File.Copy(regValue + @"\ipad.html", tempLoc + @"HTML5Point\ipad.html");
 
-                    if (!System.IO.File.Exists(temp + @"HTML5Point\ipad.jpg"))
-                        System.IO.File.Copy(regValue + @"\ipad.jpg", temp + @"HTML5Point\ipad.jpg");
+                    if (!System.IO.File.Exists(tempLoc + @"HTML5Point\ipad.jpg"))
+                        System.IO.File.Copy(regValue + @"\ipad.jpg", tempLoc + @"HTML5Point\ipad.jpg");
                     break;
 
                 case 3:
-                    if (!System.IO.File.Exists(temp + @"HTML5Point\android.html"))
-                        System.IO.File.Copy(regValue + @"\android.html", temp + @"HTML5Point\android.html");
+                    if (!System.IO.File.Exists(tempLoc + @"HTML5Point\android.html"))
+                        System.IO.File.Copy(regValue + @"\android.html", tempLoc + @"HTML5Point\android.html");
 
-                    if (!System.IO.File.Exists(temp + @"HTML5Point\android.jpg"))
-                        System.IO.File.Copy(regValue + @"\android.jpg", temp + @"HTML5Point\android.jpg");
+                    if (!System.IO.File.Exists(tempLoc + @"HTML5Point\android.jpg"))
+                        System.IO.File.Copy(regValue + @"\android.jpg", tempLoc + @"HTML5Point\android.jpg");
                     break;
 
                 default: break;
