@@ -54,8 +54,8 @@ namespace HTML5PointDLL
                 {
                     Microsoft.Office.Core.FileDialog oDlg = app.get_FileDialog(Microsoft.Office.Core.MsoFileDialogType.msoFileDialogSaveAs);
                     oDlg.InitialFileName = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\Presentation.pptx";
-                    oDlg.Show();
-                    oDlg.Execute();
+                    if (oDlg.Show() == -1)
+                        oDlg.Execute();
 
                     if (File.Exists(app.ActivePresentation.FullName))
                     {

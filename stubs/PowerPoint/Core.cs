@@ -20,10 +20,13 @@ namespace Microsoft.Office.Core
     public class FileDialog
     {
         public string InitialFileName;
+        // The button the user presses in PowerPoint's Save As window, which the stand-in does not draw:
+        // -1 Save, 0 Cancel. Only a test sets it.
+        public static int iButton = -1;
 
         public int Show()
         {
-            return -1;
+            return iButton;
         }
 
         public void Execute()

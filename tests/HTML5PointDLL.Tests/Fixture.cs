@@ -50,7 +50,8 @@ namespace HTML5PointDLL.Tests
         }
 
         // Answers the windows a job opens, as a user would: each step acts on the newest open window and says whether it did.
-        public static void fnAnswer(params Func<Form, bool>[] steps)
+        // Stop the answers that a window which did not open leaves waiting.
+        public static Timer fnAnswer(params Func<Form, bool>[] steps)
         {
             Queue<Func<Form, bool>> queue = new Queue<Func<Form, bool>>(steps);
             Timer objTimer = new Timer { Interval = 10 };
@@ -63,6 +64,7 @@ namespace HTML5PointDLL.Tests
                     objTimer.Stop();
             };
             objTimer.Start();
+            return objTimer;
         }
 
         // The click comes after the timer's tick, so that a window it opens does not hold up the next answer.

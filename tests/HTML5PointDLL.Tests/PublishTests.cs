@@ -40,14 +40,21 @@ namespace HTML5PointDLL.Tests
         }
 
         [Fact]
-        public void DoSaveAndPublish_SendsAnUntitledPresentationThroughSaveAsFirst()
+        public void DoSaveAndPublish_SendsAnUntitledPresentationThroughSaveAsFirst_AndStopsWhenItIsCancelled()
         {
             string strDesktop = fnNewFolder(), strOut = fnNewFolder();
             Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", strDesktop);
             fnOpen(fnNewFolder(), strSlides, true);
+            // the user first cancels Save As: nothing is saved and no name is asked for
+            Microsoft.Office.Core.FileDialog.iButton = 0;
+            Timer objAnswers = fnAnswer(fnOK, f => f is FormPresOpen && fnClick(f, "Cancel"));
+            new ConversionHelper().DoSaveAndPublish();
+            objAnswers.Stop();
+            Microsoft.Office.Core.FileDialog.iButton = -1;
+            Assert.False(File.Exists(Path.Combine(strDesktop, "Presentation.pptx")));
+
             fnAnswer(fnOK, fnPublishTo(strOut, "Untitled"));
             new ConversionHelper().DoSaveAndPublish();
-
             Assert.True(File.Exists(Path.Combine(strDesktop, "Presentation.pptx")));
             Assert.True(File.Exists(Path.Combine(strOut, "Untitled.html")));
         }
