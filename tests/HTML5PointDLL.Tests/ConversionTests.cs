@@ -92,7 +92,7 @@ namespace HTML5PointDLL.Tests
             File.Copy(strDemo + "sound.wav", Path.Combine(strFolder, "sound.wav"));
             string strHtml = fnConvert(strFolder, fnSlide(
                 "<shape type=\"media\" media=\"movie\" source=\"clip.mp4\" left=\"80\" top=\"140\" width=\"321.5\" height=\"241.25\"/>" +
-                "<shape type=\"media\" media=\"sound\" source=\"sound.wav\" left=\"480\" top=\"200\" width=\"48\" height=\"48\"/>" +
+                "<shape type=\"media\" media=\"sound\" source=\"sound.wav\" left=\"480\" top=\"200\" width=\"48\" height=\"48\" rotation=\"45\"/>" +
                 "<shape type=\"media\" media=\"movie\" source=\"gone.mp4\" left=\"80\" top=\"400\" width=\"64\" height=\"48\"/>" +
                 "<shape type=\"media\" media=\"movie\" left=\"480\" top=\"400\" width=\"64\" height=\"48\"/>"));
 
@@ -101,6 +101,8 @@ namespace HTML5PointDLL.Tests
             Assert.False(File.Exists(Path.Combine(strFolder, "Deck", "a1a2.wav")));
             Assert.Matches("<video[^>]*>\\s*<source type=\"video/ogg\" src=\"Deck/v1x1.ogg\" />\\s*<source type=\"video/mp4\" src=\"Deck/v1x1.mp4\" />", strHtml);
             Assert.Contains("<object id=\"a1a2\" data=\"Deck/a1a2.mp3\"", strHtml);
+            // the turned sound's place follows its turn, as a declaration of its own
+            Assert.Matches("expand'\\);left:[^;\"]+px;top:[^;\"]+px;height:48px;width:48px;cursor:pointer;\"", strHtml);
             Assert.Equal(1, Regex.Matches(strHtml, "<video").Count);
             Assert.True(File.Exists(Path.Combine(strFolder, "Deck", "s2.png")) && File.Exists(Path.Combine(strFolder, "Deck", "s3.png")));
         }
