@@ -359,8 +359,8 @@ namespace HTML5PointDLL
                                         fileCount++; // to denote the shape have some text
                                         //text extraction
 
-                                        for (int m = 1; m <= objPres.Slides.FindBySlideID(iSlideId).Shapes[k].TextFrame.TextRange.Paragraphs(1, 20).Count; m++)
-                                            for (int n = 1; n <= objPres.Slides.FindBySlideID(iSlideId).Shapes[k].TextFrame.TextRange.Paragraphs(m, 1).Lines(1, 20).Count; n++)
+                                        for (int m = 1; m <= objPres.Slides.FindBySlideID(iSlideId).Shapes[k].TextFrame.TextRange.Paragraphs().Count; m++)
+                                            for (int n = 1; n <= objPres.Slides.FindBySlideID(iSlideId).Shapes[k].TextFrame.TextRange.Paragraphs(m, 1).Lines().Count; n++)
                                             {
                                                 classTextInfo objTextInfo = new classTextInfo();
 
@@ -374,7 +374,7 @@ namespace HTML5PointDLL
                                                 }
                                                 catch
                                                 {
-                                                    objTextInfo.strTextFont = "16";
+                                                    objTextInfo.strTextFont = "";
                                                 }
 
                                                 System.Int64 iColor = objPres.Slides.FindBySlideID(iSlideId).Shapes[k].TextFrame.TextRange.Paragraphs(m, 1).Lines(n, 1).Font.Color.RGB;

@@ -430,14 +430,17 @@ namespace Microsoft.Office.Interop.PowerPoint
             xShape = xShapeElement; listLines = list; Count = iCount;
         }
 
-        public TextRange Paragraphs(int Start, int Length)
+        // With neither Start nor Length given, as in PowerPoint, all of them.
+        public TextRange Paragraphs(int Start = -1, int Length = -1)
         {
+            if (Start == -1) { Start = 1; Length = int.MaxValue; }
             List<XElement> listParas = listLines.Select(l => l.Parent).Distinct().Skip(Start - 1).Take(Length).ToList();
             return new TextRange(xShape, listParas.SelectMany(p => p.Elements("line")).ToList(), listParas.Count);
         }
 
-        public TextRange Lines(int Start, int Length)
+        public TextRange Lines(int Start = -1, int Length = -1)
         {
+            if (Start == -1) { Start = 1; Length = int.MaxValue; }
             List<XElement> list = listLines.Skip(Start - 1).Take(Length).ToList();
             return new TextRange(xShape, list, list.Count);
         }

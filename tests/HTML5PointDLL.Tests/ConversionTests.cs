@@ -71,16 +71,21 @@ namespace HTML5PointDLL.Tests
         }
 
         [Fact]
-        public void fnwrite_TakesEachParagraphsBulletFromItsOwnShape()
+        public void fnwrite_TakesEachParagraphsBulletFromItsOwnShape_AndKeepsEveryParagraphAndLine()
         {
             string strHtml = fnConvert(fnNewFolder(), fnSlide(
                 fnText("Title", 40, 20, "<p><line>Plain title</line></p>") +
                 fnText("Numbers", 40, 120, "<p bullet=\"numbered\" number=\"2\"><line>Second</line></p><p bullet=\"numbered\"><line>Third</line></p>") +
-                fnText("Squares", 400, 120, "<p bullet=\"unnumbered\" char=\"167\"><line>Square</line></p>")));
+                fnText("Squares", 400, 120, "<p bullet=\"unnumbered\" char=\"167\"><line>Square</line></p>") +
+                fnText("Long", 40, 240, "<p>" + string.Concat(Enumerable.Range(1, 21).Select(n => "<line>Row " + n + "</line>")) + "</p>" +
+                    string.Concat(Enumerable.Range(1, 20).Select(n => "<p><line>Item " + n + "</line></p>")))));
 
             Assert.Matches(">2\\. Second", strHtml);
             Assert.Matches(">3\\. Third", strHtml);
             Assert.Matches(">\u25aa Square", strHtml);
+            // a paragraph's 21st line and a box's 21st paragraph are kept
+            Assert.Contains(">Row 21", strHtml);
+            Assert.Contains(">Item 20</pre>", strHtml);
         }
 
         [Fact]
