@@ -10,6 +10,8 @@ namespace HTML5PointDLL
         public string strSavPresPath = "";
 
         testwriter objTestWriter = new testwriter();
+        bool bConverting = false;
+        bool bDisposeAsked = false;
         ProgressBar progressBar1 = new ProgressBar();
         ProgressBar progressBar2 = new ProgressBar();
         Label lblStatus = new Label();
@@ -47,8 +49,23 @@ namespace HTML5PointDLL
 
         void fnConvert()
         {
-            if (objTestWriter.fnwrite(this, strSavPresPath, strPresNameFrmTextBox) == 0)
+            bConverting = true;
+            int iResult = objTestWriter.fnwrite(this, strSavPresPath, strPresNameFrmTextBox);
+            bConverting = false;
+            if (iResult == 0)
                 Close();
+            else if (bDisposeAsked)
+                Dispose();
+        }
+
+        // The extractor disposes this window before the writer is done, and the writer may still show a failure.
+        // Mono's dialog loop does not end when a box is shown after its dialog is disposed inside it: so the
+        // window is disposed once the work is over.
+        protected override void Dispose(bool disposing)
+        {
+            bDisposeAsked = bConverting;
+            if (!bConverting)
+                base.Dispose(disposing);
         }
 
         void btnCancel_Click(object sender, EventArgs e)

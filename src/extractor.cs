@@ -467,8 +467,24 @@ namespace HTML5PointDLL
                                 objShapeInfo.videolocation.Add(strPresNameFrmTextBox + "/v" + i + "x" + k + ".swf");
 
                                 var enc = new encoder();
-                                enc.fnStartVideo(objPres.Slides.FindBySlideID(iSlideId).Shapes[k].LinkFormat.SourceFullName, strSaveFolderPath + "\\v" + i + "x" + k,
-                                    objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Height, objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Width, strInstallPath);
+                                try
+                                {
+                                    enc.fnStartVideo(objPres.Slides.FindBySlideID(iSlideId).Shapes[k].LinkFormat.SourceFullName, strSaveFolderPath + "\\v" + i + "x" + k,
+                                        objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Height, objPres.Slides.FindBySlideID(iSlideId).Shapes[k].Width, strInstallPath);
+                                }
+                                catch (Exception)
+                                {
+                                    MessageBox.Show("Conversion failed: Video could not be converted.", "HTML5Point", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    objPres.Close();
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objPres);
+                                    GC.Collect();
+                                    GC.WaitForPendingFinalizers();
+                                    try { File.Delete(strActivePresentationPath); } catch { }
+                                    try { Directory.Delete(strSaveFolderPath, true); File.Delete(strSaveFolderPath + ".html"); } catch { }
+                                    theProgress.Close();
+                                    theProgress.Dispose();
+                                    return 2;
+                                }
 
                                 theProgress.NotConverting();
 

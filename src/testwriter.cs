@@ -600,7 +600,10 @@ namespace HTML5PointDLL
 
             }
             catch
-            { }
+            {
+                MessageBox.Show("Conversion failed: Support files could not be copied.", "HTML5Point", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return 2;
+            }
 
 
             return 1;

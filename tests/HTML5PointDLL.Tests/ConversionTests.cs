@@ -1,6 +1,9 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 using static HTML5PointDLL.Tests.Fixture;
 
@@ -68,6 +71,37 @@ namespace HTML5PointDLL.Tests
             Assert.Contains("anim=\"0,5,3750,fadein\"", strHtml);
             // a click starts anew: after its own group, which the clicked effect (3 s) leads
             Assert.Contains("anim=\"1,5,3000,fadein\"", strHtml);
+        }
+
+        [Fact]
+        public void fnwrite_SaysItFailedWhenTheSupportFilesCannotBeCopiedOrAVideoConverted()
+        {
+            string strFolder = fnNewFolder();
+            File.WriteAllText(Path.Combine(strFolder, "clip.mp4"), "");
+            // the key as the DLL opens it: Mono's registry keeps a key's values per name
+            RegistryKey objKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZendaVik\HTML5Point\", true);
+            object objInstallFolder = objKey.GetValue("InstallFolder");
+            objKey.SetValue("InstallFolder", fnNewFolder());
+            string strCaptions = "";
+            Func<Form, bool> fnRead = f => { strCaptions += f.Text + ";"; return fnClick(f, "OK"); };
+            Timer objAnswers = fnAnswer(fnRead, fnRead);
+            try
+            {
+                foreach (string strShape in new[] { fnText("Title", 40, 20, "<p><line>Hello</line></p>"),
+                    "<shape type=\"media\" media=\"movie\" source=\"clip.mp4\" left=\"80\" top=\"140\" width=\"320\" height=\"240\"/>" })
+                {
+                    fnOpen(strFolder, fnSlide(strShape));
+                    new Microsoft.Office.Interop.PowerPoint.Application().ActivePresentation.Save();
+                    Assert.Equal(2, new testwriter().fnwrite(new FormProgressBar(), strFolder, "Deck"));
+                }
+            }
+            finally
+            {
+                objAnswers.Stop();
+                objKey.SetValue("InstallFolder", objInstallFolder);
+                objKey.Flush();
+            }
+            Assert.Equal("HTML5Point;HTML5Point;", strCaptions);
         }
 
         [Fact]
